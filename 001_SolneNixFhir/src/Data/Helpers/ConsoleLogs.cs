@@ -1,0 +1,6 @@
+namespace SolneNix.Fhir.Data.Helpers;
+
+public static class ConsoleLogs
+{
+    public static List<string> Logs = new List<string>();
+}

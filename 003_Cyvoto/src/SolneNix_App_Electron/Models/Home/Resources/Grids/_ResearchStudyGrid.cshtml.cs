@@ -1,0 +1,134 @@
+#pragma warning disable 1591
+
+namespace SolneNix_App_Electron.Models.Home.Resources.Grids
+{
+    #line hidden
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Linq;
+    using global::System.Threading.Tasks;
+    using global::Microsoft.AspNetCore.Mvc;
+    using global::Microsoft.AspNetCore.Mvc.Razor;
+    using global::Microsoft.AspNetCore.Mvc.Rendering;
+    using global::Microsoft.AspNetCore.Mvc.ViewFeatures;
+#nullable restore
+using SolneNix.Fhir.Dto;
+
+#line default
+#line hidden
+#nullable disable
+#nullable restore
+using Cyvoto.Client.App.Helpers.DataGrid;
+
+#line default
+#line hidden
+#nullable disable
+    using DevExtreme.AspNet.Data;
+    using DevExtreme.AspNet.Mvc;
+    
+using Cyvoto.Client.App.Models.Resources;
+
+#line default
+#line hidden
+#nullable disable
+    /// <summary>
+    /// Renders the research study list as a grid page typed on ResourceViewModel, whose Resources
+    /// supply the rows.
+    /// </summary>
+    [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Views/Home/Resources/Grids/_ResearchStudyGrid.cshtml")]
+    [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]
+    internal sealed class Views_Home_Resources_Grids__ResearchStudyGrid : global::Microsoft.AspNetCore.Mvc.Razor.RazorPage<ResourceViewModel>
+    {
+        #pragma warning disable 1998
+        /// <summary>
+        /// Writes the incomplete-resource notice, then the alerts, then the grid, so both messages
+        /// always appear above the rows.
+        /// </summary>
+        public override async Task ExecuteAsync()
+        {
+            WriteLiteral("\r\n");
+            
+            #nullable restore
+Write(await Html.PartialAsync("~/Views/Home/Resources/Common/_IncompleteResourceMessage.cshtml", Model));
+
+#line default
+#line hidden
+#nullable disable
+            WriteLiteral("\r\n");
+            
+            #nullable restore
+Write(await Html.PartialAsync("~/Views/Shared/_Alerts.cshtml", Model.Messages));
+
+#line default
+#line hidden
+#nullable disable
+            WriteLiteral("\r\n\r\n");
+            
+            #nullable restore
+// Rows are keyed on "Key"; FocusedRowKey must use that same field, or the preselected row will not
+// be found. With no selected resource the empty key focuses no row. Paging is off, so every study
+// is rendered at once.
+Write(Html.DevExtreme().DataGrid<ResearchStudyDto>().IDUsingResourceViewModel(Model).DataSource(Model.Resources, new []{"Key"}).Columns(columns =>
+{
+    // A 40-pixel unlabeled column whose value becomes a CSS class on the warning icon, so Icon
+    // must hold class names.
+    columns.AddFor(m => m.Icon).Width(40)
+        .Caption("")
+        .AllowFiltering(false)
+        .AllowSorting(false)
+        .CellTemplate(new RazorBlock(item => new HelperResult(async writer =>
+        {
+            // Template markup goes to the grid's writer and must be popped afterwards so later
+            // output returns to the page.
+            PushWriter(writer);
+            WriteLiteral("                \r\n                 <div>                    \r\n                        <i class=\"grid-warning <%- value %>\"></i>\r\n                  </div>\r\n            ");
+            PopWriter();
+        })));
+    columns.AddFor(m => m.ID).Visible(false);
+    columns.AddFor(m => m.Status).Width(100);
+    columns.AddFor(m => m.Title);
+    // Description uses a wrapping CSS class so long text grows the row height instead of being cut
+    // off.
+    columns.AddFor(m => m.Description).CssClass("WrappedColumnClass");    
+    // PrimaryPurpose is inserted as markup rather than text, so its value is expected to be HTML
+    // already.
+    columns.AddFor(m => m.PrimaryPurpose).EncodeHtml(false).Width(150);
+    columns.AddFor(m => m.LastUpdatedStr).Width(150);
+}).ShowRowLines(true)
+.ShowColumnLines(true)
+.ShowBorders(true)
+.AllowColumnReordering(false)
+.AllowColumnResizing(true)
+.RowAlternationEnabled(true)
+.FocusedRowEnabled(true)
+.OnFocusedRowChanged("focusedRow_Change")
+.Paging(paging => paging.Enabled(false))
+.FocusedRowKey(Model.SelectedResource?.Key ?? ""));
+
+#line default
+#line hidden
+#nullable disable
+            WriteLiteral("\r\n");
+        }
+        #pragma warning restore 1998
+        #nullable restore
+        /// <summary>
+        /// Filled by the view engine before ExecuteAsync runs; none of these are set by this class.
+        /// </summary>
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IModelExpressionProvider ModelExpressionProvider { get; private set; }
+        #nullable restore
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IUrlHelper Url { get; private set; }
+        #nullable restore
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IViewComponentHelper Component { get; private set; }
+        #nullable restore
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IJsonHelper Json { get; private set; }
+        #nullable restore
+        [global::Microsoft.AspNetCore.Mvc.Razor.Internal.RazorInjectAttribute]
+        public IHtmlHelper<ResourceViewModel> Html { get; private set; }
+    }
+}
+#pragma warning restore 1591
