@@ -51,19 +51,19 @@ public class FhirDataService : IFhirDataService
                 }
                 else
                 {
-                    sc.AddMessage("Could not load Capability Statement", AlertType.ErrorAlert);
+                    sc.AddMessage("Could not load Capability Statement", AlertType.Error);
                 }
             }
             catch (Exception e)
             {
                 Utilities.WriteToDebugLogFile(e.Message);
                 Utilities.WriteToDebugLogFile(e.StackTrace);
-                sc.AddMessage("Capability Statement could not be loaded", AlertType.ErrorAlert);
+                sc.AddMessage("Capability Statement could not be loaded", AlertType.Error);
             }
         }
         else
         {
-            sc.AddMessage("No server address", AlertType.ErrorAlert);
+            sc.AddMessage("No server address", AlertType.Error);
         }
 
         return sc;
@@ -109,26 +109,26 @@ public class FhirDataService : IFhirDataService
                     {
                         response.Resource.AddMessage(
                             $"{bundle.TotalElement.Value} {resource}s were found with this identifier. Showing {bundle.Entry.Count}",
-                            AlertType.WarningAlert);
+                            AlertType.Warning);
                     }
                     else
                     {
                         response.Resource.AddMessage(
                             $"{bundle.Entry.Count} {resource}s were found with this identifier",
-                            AlertType.WarningAlert);
+                            AlertType.Warning);
                     }
                 }
                 else if (bundle.Entry.Count == 50)
                 {
                     response.Resource.AddMessage(
                         $"At least {bundle.Entry.Count} {resource}s were found with this identifier",
-                        AlertType.WarningAlert);
+                        AlertType.Warning);
                 }
                 else
                 {
                     response.Resource.AddMessage(
                         $"{bundle.Entry.Count} {resource}s were found with this identifier",
-                        AlertType.WarningAlert);
+                        AlertType.Warning);
                 }
             }
 
@@ -603,7 +603,7 @@ public class FhirDataService : IFhirDataService
                 elementWithError.Icon = "dx-icon-warning";
                 elementWithError.Messages.Add(new Alert
                 {
-                    Type = AlertType.InfoAlert,
+                    Type = AlertType.Info,
                     Message = $"Element: {parseError.Element}: {parseError.DisplayMessage}"
                 });
             }

@@ -1,11 +1,9 @@
 using System.Text.Json;
-using SolneNix.Common.Providers;
 using SolneNix.Fhir.Data.Constants;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
 using SolneNix.Fhir.Dto;
 using Hl7.Fhir.Model;
-using SolneNix.Fhir.Validator.IService;
 using Task = System.Threading.Tasks.Task;
 using Hl7.Fhir.Serialization;
 namespace SolneNix.Fhir.Data.FhirDataObjects;

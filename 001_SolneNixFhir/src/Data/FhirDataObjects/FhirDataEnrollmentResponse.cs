@@ -3,7 +3,6 @@ using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
-using static FhirToDb.ClassMapping.ClassMappingConstants;
 
 namespace SolneNix.Fhir.Data.FhirDataObjects
 {

@@ -53,7 +53,7 @@ public class FhirDataImagingStudy : IFhirDataObj
             ImagingStudyDto dtoObj = new ImagingStudyDto
             {
                 ID = studyItem.Id,
-                FhirObjectType = FhirObjectType.FhirImagingStudy,
+                FhirObjectType = FhirObjectType.ImagingStudy,
                 LastUpdated = studyItem.Meta?.LastUpdated?.DateTime,
                 FhirImagingStudy = studyItem,
                 BaseResource = studyItem,

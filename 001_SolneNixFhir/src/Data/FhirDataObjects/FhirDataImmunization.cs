@@ -53,7 +53,7 @@ public class FhirDataImmunization : IFhirDataObj
             ImmunizationDto dtoObj = new ImmunizationDto
             {
                 ID = immunizationItem.Id,
-                FhirObjectType = FhirObjectType.FhirImmunization,
+                FhirObjectType = FhirObjectType.Immunization,
                 LastUpdated = immunizationItem.Meta?.LastUpdated?.DateTime,
                 FhirImmunization = immunizationItem,
                 BaseResource = immunizationItem,

@@ -45,7 +45,7 @@ public class FhirDataImmunizationEvaluation : IFhirDataObj
             ImmunizationEvaluationDto dtoObj = new ImmunizationEvaluationDto
             {
                 ID = evalItem.Id,
-                FhirObjectType = FhirObjectType.FhirImmunizationEvaluation,
+                FhirObjectType = FhirObjectType.ImmunizationEvaluation,
                 LastUpdated = evalItem.Meta?.LastUpdated?.DateTime,
                 FhirImmunizationEvaluation = evalItem,
                 BaseResource = evalItem,

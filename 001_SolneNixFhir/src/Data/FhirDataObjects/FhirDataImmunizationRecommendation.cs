@@ -49,7 +49,7 @@ public class FhirDataImmunizationRecommendation : IFhirDataObj
             ImmunizationRecommendationDto dtoObj = new ImmunizationRecommendationDto
             {
                 ID = immunizationRecItem.Id,
-                FhirObjectType = FhirObjectType.FhirImmunizationRecommendation,
+                FhirObjectType = FhirObjectType.ImmunizationRecommendation,
                 LastUpdated = immunizationRecItem.Meta?.LastUpdated?.DateTime,
                 FhirImmunizationRecommendation = immunizationRecItem,
                 BaseResource = immunizationRecItem,

@@ -1,3 +1,4 @@
+using Enums = SolneNix.Fhir.Data.Constants.Enums;
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants;
 using SolneNix.Fhir.Data.Helpers;

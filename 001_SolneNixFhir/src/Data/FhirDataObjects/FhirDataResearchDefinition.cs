@@ -68,7 +68,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 ResearchDefinitionDto researchDefinitionDto = new ResearchDefinitionDto
                 {
                     ID = researchDef.Id,
-                    FhirObjectType = FhirObjectType.FhirResearchDefinition,
+                    FhirObjectType = FhirObjectType.ResearchDefinition,
                     FhirResearchDefinition = researchDef,
                     BaseResource = researchDef,
                     FhirId = researchDef.Id,

@@ -64,7 +64,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 ResearchStudyDto researchStudyDto = new ResearchStudyDto
                 {
                     ID = researchStudy.Id,
-                    FhirObjectType = FhirObjectType.FhirResearchStudy,
+                    FhirObjectType = FhirObjectType.ResearchStudy,
                     FhirResearchStudy = researchStudy,
                     BaseResource = researchStudy,
                     FhirId = researchStudy.Id,

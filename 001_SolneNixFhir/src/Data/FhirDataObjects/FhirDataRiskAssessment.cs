@@ -58,7 +58,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 RiskAssessmentDto riskAssessmentDto = new RiskAssessmentDto
                 {
                     ID = riskAssessment.Id,
-                    FhirObjectType = FhirObjectType.FhirRiskAssessment,
+                    FhirObjectType = FhirObjectType.RiskAssessment,
                     FhirRiskAssessment = riskAssessment,
                     BaseResource = riskAssessment,
                     FhirId = riskAssessment.Id,

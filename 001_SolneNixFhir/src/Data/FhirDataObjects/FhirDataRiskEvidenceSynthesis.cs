@@ -60,7 +60,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 RiskEvidenceSynthesisDto riskEvidenceSynthesisDto = new RiskEvidenceSynthesisDto
                 {
                     ID = riskEvidenceSynthesis.Id,
-                    FhirObjectType = FhirObjectType.FhirRiskEvidenceSynthesis,
+                    FhirObjectType = FhirObjectType.RiskEvidenceSynthesis,
                     FhirRiskEvidenceSynthesis = riskEvidenceSynthesis,
                     BaseResource = riskEvidenceSynthesis,
                     FhirId = riskEvidenceSynthesis.Id,

@@ -62,7 +62,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 ScheduleDto scheduleDto = new ScheduleDto
                 {
                     ID = schedule.Id,
-                    FhirObjectType = FhirObjectType.FhirSchedule,
+                    FhirObjectType = FhirObjectType.Schedule,
                     FhirSchedule = schedule,
                     BaseResource = schedule,
                     FhirId = schedule.Id,

@@ -63,7 +63,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 SearchParameterDto searchFrameworDto = new SearchParameterDto
                 {
                     ID = searchParameter.Id,
-                    FhirObjectType = FhirObjectType.FhirSearchParameter,
+                    FhirObjectType = FhirObjectType.SearchParameter,
                     FhirSearchParameter = searchParameter,
                     BaseResource = searchParameter,
                     FhirId = searchParameter.Id,

@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -50,7 +49,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SubstanceDto()
                 {
                     ID = substance.Id,
-                    FhirObjectType = FhirObjectType.FhirSubstance,
+                    FhirObjectType = FhirObjectType.Substance,
                     FhirSubstance = substance,
                     BaseResource = substance,
                     FhirId = substance.Id,

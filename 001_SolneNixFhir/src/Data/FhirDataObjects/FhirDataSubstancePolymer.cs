@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -49,7 +48,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SubstancePolymerDto()
                 {
                     ID = substancePolymer.Id,
-                    FhirObjectType = FhirObjectType.FhirSubstancePolymer,
+                    FhirObjectType = FhirObjectType.SubstancePolymer,
                     FhirSubstancePolymer = substancePolymer,
                     BaseResource = substancePolymer,
                     FhirId = substancePolymer.Id,

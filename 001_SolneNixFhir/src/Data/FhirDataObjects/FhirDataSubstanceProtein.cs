@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -46,7 +45,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SubstanceProteinDto()
                 {
                     ID = substanceProtein.Id,
-                    FhirObjectType = FhirObjectType.FhirSubstanceProtein,
+                    FhirObjectType = FhirObjectType.SubstanceProtein,
                     FhirSubstanceProtein = substanceProtein,
                     BaseResource = substanceProtein,
                     FhirId = substanceProtein.Id,

@@ -1,6 +1,5 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -48,7 +47,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SubstanceReferenceInformationDto()
                 {
                     ID = substanceReferenceInformation.Id,
-                    FhirObjectType = FhirObjectType.FhirSubstanceReferenceInformation,
+                    FhirObjectType = FhirObjectType.SubstanceReferenceInformation,
                     FhirSubstanceReferenceInformation = substanceReferenceInformation,
                     BaseResource = substanceReferenceInformation,
                     FhirId = substanceReferenceInformation.Id,

@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -46,7 +45,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SubstanceSpecificationDto()
                 {
                     ID = substanceSpecifications.Id,
-                    FhirObjectType = FhirObjectType.FhirSubstanceSpecification,
+                    FhirObjectType = FhirObjectType.SubstanceSpecification,
                     FhirSubstanceSpecification = substanceSpecifications,
                     BaseResource = substanceSpecifications,
                     FhirId = substanceSpecifications.Id,

@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -47,7 +46,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SupplyDeliveryDto()
                 {
                     ID = supplyDelivery.Id,
-                    FhirObjectType = FhirObjectType.FhirSupplyDelivery,
+                    FhirObjectType = FhirObjectType.SupplyDelivery,
                     FhirSupplyDelivery = supplyDelivery,
                     BaseResource = supplyDelivery,
                     FhirId = supplyDelivery.Id,

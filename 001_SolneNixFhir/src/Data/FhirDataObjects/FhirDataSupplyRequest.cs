@@ -1,7 +1,6 @@
 using Hl7.Fhir.Model;
 using SolneNix.Fhir.Data.Constants.Enums;
 using SolneNix.Fhir.Data.Helpers;
-using SolneNix.Fhir.Data.Interfaces;
 using SolneNix.Fhir.Dto;
 using System.Text.Json;
 
@@ -49,7 +48,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                 var dtoItem = new SupplyRequestDto()
                 {
                     ID = supplyRequest.Id,
-                    FhirObjectType = FhirObjectType.FhirSupplyRequest,
+                    FhirObjectType = FhirObjectType.SupplyRequest,
                     FhirSupplyRequest = supplyRequest,
                     BaseResource = supplyRequest,
                     FhirId = supplyRequest.Id,

@@ -11,7 +11,7 @@ namespace SolneNix.Fhir.Data.Helpers;
 
 public static class FhirResourceHelper
 {
-    public static string CodingToDisplayValue(Coding coding)
+    public static string CodingToDisplayValue(this Coding coding)
     {
         if (coding != null)
         {
@@ -24,7 +24,7 @@ public static class FhirResourceHelper
         return string.Empty;
     }
     
-    public static List<ReferenceDetailsDto> ReferencesDtoFromObjectList(List<ResourceReference> references)
+    public static List<ReferenceDetailsDto> ReferencesDtoFromObjectList(this List<ResourceReference> references)
     {
         var list = new List<ReferenceDetailsDto>();
         if (references != null)
@@ -69,7 +69,7 @@ public static class FhirResourceHelper
         return list;
     }
     
-    public static ReferenceDetailsDto ReferenceDtoFromObject(ResourceReference reference)
+    public static ReferenceDetailsDto ReferenceDtoFromObject(this ResourceReference reference)
     {
         if (reference != null)
         {

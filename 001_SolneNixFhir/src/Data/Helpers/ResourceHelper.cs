@@ -39,7 +39,7 @@ public static class ResourceHelper
             var queryStartIndex = url.Query.IndexOf('?');
             if (queryStartIndex != -1)
             {
-                resultString = url.Query.Substring(queryStartIndex + SkipParam.Length + 1, url.Query.Length - (queryStartIndex + SkipParam.Length + 1));
+                resultString = url.Query.Substring(queryStartIndex + 1);
             }
         }
         return resultString;

@@ -102,7 +102,8 @@ public static class ServerHelper
             if (!newFileExists && oldFileExists)
             {
                 var fileContent = Utilities.LoadFileToString(pathToOldFile);
-                var configurationFile = ReadConfigurationFile();
+                TryDeserializeFhirServersConfigurationFile(fileContent, out var configurationFile, true);
+                configurationFile.Servers = GetServerDetailsFromConfigurationFile(configurationFile);
                 foreach (var server in configurationFile.Servers.Where(a => a.AuthenticationType == AuthenticationType.AzureBearerToken))
                 {
                     server.Oauth2Params = new Oauth2Params()

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.Encodings.Web;
+using Range = Hl7.Fhir.Model.Range;
 
 namespace SolneNix.Fhir.Data.Helpers
 {
@@ -90,7 +91,7 @@ namespace SolneNix.Fhir.Data.Helpers
         /// Formats a single value as HTML-encoded text. Null and unsupported types give an empty
         /// string or the type's own ToString, in both cases encoded.
         /// </summary>
-        public static string DataTypeObjectToString(object obj)
+        public static string DataTypeObjectToString(this object obj)
         {
             string dateString = string.Empty;
             bool isMarkup = false;
@@ -253,7 +254,7 @@ namespace SolneNix.Fhir.Data.Helpers
         /// otherwise line, city, district, state, postal code and country are joined in that order,
         /// each encoded.
         /// </summary>
-        public static string AddressToString(List<Address> fhirAddress, string seperator = null)
+        public static string AddressToString(this List<Address> fhirAddress, string seperator = null)
         {
             string delimiter = seperator == null ? ", " : seperator;
 
@@ -305,7 +306,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return addressBuilder.ToString().Trim().TrimEnd(',');
         }
 
-        public static string HumanNamesToCellString(List<HumanName> names)
+        public static string HumanNamesToCellString(this List<HumanName> names)
         {
             List<string> namesLst = new List<string>();
             if (names != null)
@@ -341,7 +342,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return nameBuilder.ToString();
         }
 
-        public static string MakeClickableLink(string url)
+        public static string MakeClickableLink(this string url)
         {
             if (!string.IsNullOrEmpty(url))
             {
@@ -358,7 +359,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return url;
         }
 
-        public static string ContactListToCellString(List<ContactPoint> contacts)
+        public static string ContactListToCellString(this List<ContactPoint> contacts)
         {
             StringBuilder valuesBuilder = new StringBuilder();
             if (contacts != null && contacts.Any())
@@ -382,7 +383,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return valuesBuilder.ToString();
         }
 
-        public static string IdentifierToString(List<Identifier> identifiers)
+        public static string IdentifierToString(this List<Identifier> identifiers)
         {
             StringBuilder identifierBuilder = new StringBuilder();
             if (identifiers != null && identifiers.Any())
@@ -408,7 +409,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return identifierBuilder.ToString();
         }
 
-        public static string ListToCellString(List<string> lst)
+        public static string ListToCellString(this List<string> lst)
         {
             StringBuilder valuesBuilder = new StringBuilder();
             if (lst != null)
@@ -445,7 +446,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return string.Empty;
         }
 
-        public static string CodingListToCellString(List<Coding> lst)
+        public static string CodingListToCellString(this List<Coding> lst)
         {
             StringBuilder valuesBuilder = new StringBuilder();
             if (lst != null)
@@ -482,7 +483,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return valuesBuilder.ToString();
         }
 
-        public static string CodeableConceptToCellString(CodeableConcept concept)
+        public static string CodeableConceptToCellString(this CodeableConcept concept)
         {
             if (concept != null)
             {
@@ -491,7 +492,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return string.Empty;
         }
 
-        public static string CodeableConceptsListToCellString(List<CodeableConcept> lst)
+        public static string CodeableConceptsListToCellString(this List<CodeableConcept> lst)
         {
             if (lst != null)
             {
@@ -504,7 +505,7 @@ namespace SolneNix.Fhir.Data.Helpers
                     {
                         codes.Add(new Coding(string.Empty, string.Empty, item.Text));
                     }
-                    else if (item != null && item.Any() && item.Coding.Any())
+                    else if (item != null && item.EnumerateElements().Any() && item.Coding.Any())
                     {
                         codes.Add(item.Coding.First());
                     }
@@ -514,7 +515,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return string.Empty;
         }
 
-        public static string ResourcesToCellString(List<ReferenceDetailsDto> lst)
+        public static string ResourcesToCellString(this List<ReferenceDetailsDto> lst)
         {
             StringBuilder valuesBuilder = new StringBuilder();
             if (lst != null && lst.Any())
@@ -538,7 +539,7 @@ namespace SolneNix.Fhir.Data.Helpers
             return valuesBuilder.ToString();
         }
 
-        public static string ResourceToCellString(ReferenceDetailsDto res)
+        public static string ResourceToCellString(this ReferenceDetailsDto res)
         {
             StringBuilder resourceBuilder = new StringBuilder();
             if (res != null)

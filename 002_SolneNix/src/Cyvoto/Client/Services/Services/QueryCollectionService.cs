@@ -1,5 +1,4 @@
 using SolneNix.Common.Constants;
-using SolneNix.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;

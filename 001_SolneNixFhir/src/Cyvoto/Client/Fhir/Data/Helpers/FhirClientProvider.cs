@@ -37,12 +37,12 @@ public class FhirClientProvider : IFhirClientProvider
     }
 
     /// <summary>
-    /// Disposes the client but keeps the reference. The next comparison in
-    /// GetActiveServerFhirClient will still see a non-null client.
+    /// Disposes the client and drops it, so the next call builds a new one.
     /// </summary>
     public void DiscardCurrentClient()
     {
        _fhirClient?.Dispose();
+       _fhirClient = null;
     }
 
     /// <summary>

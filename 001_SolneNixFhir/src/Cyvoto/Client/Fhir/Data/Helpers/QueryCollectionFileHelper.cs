@@ -74,9 +74,7 @@ public class QueryCollectionFileHelper
         {
             // The file is created and closed before Write so the handle isn't held open.
             File.Create(filePath).Dispose();
-            // The seed file is always written unencrypted, even when later reads use encryptFile =
-            // true.
-            Write(new QueryCollection(), false);
+            Write(new QueryCollection());
         }
     }
 }

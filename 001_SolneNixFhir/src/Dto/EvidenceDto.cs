@@ -1,0 +1,16 @@
+namespace SolneNix.Fhir.Dto
+{
+    /// <summary>
+    /// Grid row for an Evidence.
+    /// </summary>
+    public class EvidenceDto : BaseDto
+    {
+        public Hl7.Fhir.Model.Evidence FhirEvidence { get; set; }
+        public string Name { get; set; }
+        public string Title { get; set; }
+        public string Status { get; set; }
+        public string Publisher { get; set; }
+        public string Description { get; set; }
+        public string Date { get; set; }
+    }
+}
