@@ -650,13 +650,13 @@ public class HomeController : Controller
             // Google. If none of the three fields is set, the type left by MapToDto is used.
             if (!string.IsNullOrEmpty(server.TokenEndpoint))
             {
-                dto.AuthenticationType = AuthenticationType.OAUTH2;
+                dto.AuthenticationType = AuthenticationType.Oauth2BearerToken;
             } else if (!string.IsNullOrEmpty(server.AWSAccessKey))
             {
-                dto.AuthenticationType = AuthenticationType.AWS;
+                dto.AuthenticationType = AuthenticationType.AwsSignature;
             } else if (!string.IsNullOrEmpty(server.GCPFile))
             {
-                dto.AuthenticationType = AuthenticationType.Google;
+                dto.AuthenticationType = AuthenticationType.GcpFhirStore;
             }
 
             serverListFromFile.Add(dto);
@@ -671,13 +671,13 @@ public class HomeController : Controller
 
             if (!string.IsNullOrEmpty(server.TokenEndpoint))
             {
-                dto.AuthenticationType = AuthenticationType.OAUTH2;
+                dto.AuthenticationType = AuthenticationType.Oauth2BearerToken;
             } else if (!string.IsNullOrEmpty(server.AWSAccessKey))
             {
-                dto.AuthenticationType = AuthenticationType.AWS;
+                dto.AuthenticationType = AuthenticationType.AwsSignature;
             } else if (!string.IsNullOrEmpty(server.GCPFile))
             {
-                dto.AuthenticationType = AuthenticationType.Google;
+                dto.AuthenticationType = AuthenticationType.GcpFhirStore;
             }
             
             serverListFromFile.Add(dto);

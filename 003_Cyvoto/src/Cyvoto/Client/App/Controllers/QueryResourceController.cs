@@ -46,7 +46,7 @@ namespace Cyvoto.Client.App.Controllers
 			// An expired version sends the user home before any server list or query tree is
 			// loaded.
 			if (_appService.IsCurrentVersionExpired())
-				return RedirectToAction("Index", "Home", new { isExpired = true });
+				return RedirectToAction("Index", "Home", new { isVersionExpiredRedirect = true });
 			
 			var model = GetViewModel();
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Cyvoto.Client.Common.Helpers;
 
 namespace Cyvoto.Client.App.Helpers
 {

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Html;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Cyvoto.Client.Common.Helpers;
 
 namespace Cyvoto.Client.App.Helpers
 {

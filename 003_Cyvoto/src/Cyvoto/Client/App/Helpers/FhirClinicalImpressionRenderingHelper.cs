@@ -19,7 +19,7 @@ namespace Cyvoto.Client.App.Helpers
                         {
                             sb.Append($"<span class='label'>Code:</span> {FhirRenderingHelper.DataTypeObjectToString(inv.Code)}").Append("<br/>");
                         }
-                        if (inv.Item != null && inv.Any())
+                        if (inv.Item != null && inv.EnumerateElements().Any())
                         {
                             foreach (var item in inv.Item)
                             {

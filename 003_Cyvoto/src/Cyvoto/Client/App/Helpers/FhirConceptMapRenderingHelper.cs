@@ -133,7 +133,7 @@ namespace Cyvoto.Client.App.Helpers
 							}
 						}
 
-						if (gro.Unmapped != null && gro.Unmapped.Any())
+						if (gro.Unmapped != null && gro.Unmapped.EnumerateElements().Any())
 						{
 							// Same separating break as before Elements, here before the Unmapped
 							// heading.

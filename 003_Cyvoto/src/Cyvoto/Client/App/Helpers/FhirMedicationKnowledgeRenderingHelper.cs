@@ -266,7 +266,7 @@ namespace Cyvoto.Client.App.Helpers {
                                 strResults.Append($"<span class='label'>Schedule:</span> {FhirRenderingHelper.DataTypeObjectToString(Schedule.Schedule)}").Append("<br/>");
                             }
                         }
-                        foreach (var MaxDispense in item.MaxDispense) {
+                        foreach (var MaxDispense in item.MaxDispense?.EnumerateElements() ?? Enumerable.Empty<KeyValuePair<string, object>>()) {
                             // The label here is each entry's own key rather than a fixed text, so
                             // its wording depends on that key.
                             strResults.Append($"<span class='label'>{MaxDispense.Key}:</span> {FhirRenderingHelper.DataTypeObjectToString(MaxDispense.Value)}").Append("<br/>");

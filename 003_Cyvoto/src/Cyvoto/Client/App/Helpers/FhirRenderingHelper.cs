@@ -25,7 +25,15 @@ namespace Cyvoto.Client.App.Helpers
         /// Remove any extra empty lines
         /// </summary>
         /// <param name="sb"></param>
-        public static void TidyUpNewLines(StringBuilder sb)
+        /// <summary>
+        /// Appends a labelled value as one line.
+        /// </summary>
+        public static StringBuilder AppendParam(this StringBuilder sb, string label, string value)
+        {
+            return sb.Append($"{label} {value}").Append("<br/>");
+        }
+
+        public static void TidyUpNewLines(this StringBuilder sb)
         {
             // Each pass turns every run of three breaks into two, so the loop repeats until no
             // three breaks in a row are left. For example, five breaks in a row become four after
@@ -503,7 +511,7 @@ namespace Cyvoto.Client.App.Helpers
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static string ComplexDataTypeAsString(object data)
+        public static string ComplexDataTypeAsString(this object data)
         {
             var stringBuilder = new StringBuilder();
 
@@ -1089,13 +1097,13 @@ namespace Cyvoto.Client.App.Helpers
                         stringBuilder.Append(LineBreak);
                     }
                 }
-                if (context.FacilityType != null && context.FacilityType.Any())
+                if (context.FacilityType != null && context.FacilityType.EnumerateElements().Any())
                 {
                         // Each concept here is converted with the list-based coding formatter,
                         // which uses only its codings.
                         stringBuilder.Append(CodingListToString(context.FacilityType)).Append(LineBreak);
                 }
-                if (context.PracticeSetting != null && context.PracticeSetting.Any())
+                if (context.PracticeSetting != null && context.PracticeSetting.EnumerateElements().Any())
                 {
                         stringBuilder.Append(CodingListToString(context.PracticeSetting)).Append(LineBreak);
 
@@ -1898,7 +1906,7 @@ namespace Cyvoto.Client.App.Helpers
         /// </summary>
         /// <param name="resource"></param>
         /// <returns></returns>
-        public static string ResourceAsString(Resource resource)
+        public static string ResourceAsString(this Resource resource)
         {
             var stringBuilder = new StringBuilder();
             if (resource != null)
@@ -1925,7 +1933,7 @@ namespace Cyvoto.Client.App.Helpers
         /// <param name="resource"></param>
         /// <param name="extraData"></param>
         /// <returns></returns>
-        public static string ResourceAsString(ResourceReference resource, object extraData = null)
+        public static string ResourceAsString(this ResourceReference resource, object extraData = null)
         {
             var stringBuilder = new StringBuilder();
             if (resource != null)
@@ -2049,7 +2057,7 @@ namespace Cyvoto.Client.App.Helpers
         /// <param name="identifier"></param>
         /// <param name="prefix"></param>
         /// <returns></returns>
-        public static string IdentifierAsString(Identifier identifier, string prefix = null)
+        public static string IdentifierAsString(this Identifier identifier, string prefix = null)
         {
             var stringBuilder = new StringBuilder();
             if (identifier != null)
@@ -2544,7 +2552,7 @@ namespace Cyvoto.Client.App.Helpers
         /// </summary>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public static string DataTypeObjectToString(object obj)
+        public static string DataTypeObjectToString(this object obj)
         {
             // Any exception thrown while formatting is swallowed below, so a value that cannot be
             // rendered shows up as an empty string rather than failing the whole page.
@@ -2880,7 +2888,7 @@ namespace Cyvoto.Client.App.Helpers
         /// </summary>
         /// <param name="extension"></param>
         /// <returns></returns>
-        public static string AddAnyExtensions(List<Extension> extension)
+        public static string AddAnyExtensions(this List<Extension> extension)
         {
             var stringBuilder = new StringBuilder();
             // A null list would throw here. Every caller passes an element's Extension list.

@@ -12,6 +12,11 @@ namespace Cyvoto.Client.App.Helpers
     {
         private static IQueryCollectionService _queryCollectionService;
 
+        public static void SetQueryCollectionService(IQueryCollectionService queryCollectionService)
+        {
+            _queryCollectionService = queryCollectionService;
+        }
+
         /// <summary>
         /// Ids are the 1-based positions in the type list, so reordering the list changes every Id.
         /// </summary>
@@ -51,8 +56,7 @@ namespace Cyvoto.Client.App.Helpers
         /// </summary>
         public static List<NavQueryTreeNodeViewModel> RefreshQueryTree()
         {
-            // _queryCollectionService is never assigned in this class, so it must be set before
-            // this runs or the call throws.
+            // _queryCollectionService is handed in at the start, through SetQueryCollectionService.
             var queryCollection = _queryCollectionService.ReadQueryCollection();
             QueryTreeNodes = queryCollection.SavedQueries.Select(node => new NavQueryTreeNodeViewModel()
                                             {

@@ -3,7 +3,6 @@ using Hl7.Fhir.Model;
 using Hl7.Fhir.Serialization;
 using SolneNix.Common.Data;
 using SolneNix.Fhir.Data.Constants.Enums;
-using SolneNix.Fhir.Data.Constants.Resources;
 using SolneNix.Fhir.Data.Dto.Core;
 using SolneNix.Fhir.Dto;
 using System.Reflection;

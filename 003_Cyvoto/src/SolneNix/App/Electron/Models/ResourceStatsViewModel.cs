@@ -1,4 +1,3 @@
-using SolneNix.Common.Extensions;
 using SolneNix.Fhir.Data.Constants.Enums;
 
 namespace SolneNix.App.Electron.Models;

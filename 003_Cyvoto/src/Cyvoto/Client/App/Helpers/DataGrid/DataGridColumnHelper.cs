@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Linq.Expressions;
-using Cyvoto.Client.Services.Helpers;
 using DevExtreme.AspNet.Mvc.Factories;
 using Cyvoto.Client.App.Models.Resources;
 

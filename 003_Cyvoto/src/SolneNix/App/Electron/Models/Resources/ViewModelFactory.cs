@@ -1,5 +1,4 @@
 using SolneNix.Fhir.Data.Constants.Enums;
-using SolneNix.Fhir.Data.Constants.Resources;
 using SolneNix.Fhir.Data.Dto.Core;
 using SolneNix.Fhir.Dto;
 using Cyvoto.Client.App.Models.Resources;

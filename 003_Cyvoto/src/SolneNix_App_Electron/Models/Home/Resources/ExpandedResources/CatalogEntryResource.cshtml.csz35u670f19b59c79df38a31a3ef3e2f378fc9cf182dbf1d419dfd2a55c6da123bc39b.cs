@@ -20,7 +20,6 @@ namespace SolneNix_App_Electron.Models.Home.Resources.ExpandedResources
     using SolneNix_App_Electron;
     using Cyvoto.Client.App.Helpers;
     #line 2 "K:\_new_sf\C#\SqlOnFire_App_Wasm\Views\_ViewImports.cshtml"
-    using Cyvoto.Client.Common.Dtos;
 
     #line default
     #line hidden

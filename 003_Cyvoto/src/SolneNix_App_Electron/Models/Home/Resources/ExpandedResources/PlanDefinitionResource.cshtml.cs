@@ -32,7 +32,6 @@ using DevExtreme.AspNet.Mvc;
 #nullable disable
     #nullable restore
 #line 2 "SolneNixMiddleware\Views\_ViewImports.cshtml"
-using SolneNix.Fhir.Api;
 
 #line default
 #line hidden

@@ -14,7 +14,7 @@ namespace SolneNix_App_Electron.Models.Home.Resources.Grids
             "                \r\n                 <div>                    \r\n                        <i class=\"grid-warning <%- value %>\"></i>\r\n                  </div>\r\n            ";
 
         [RazorInject]
-        public IHtmlHelper<ResourceViewModel> Html { get; private set; }
+        public IHtmlHelper<ResourceViewModel> Html { get; set; }
 
         public override async Task ExecuteAsync()
         {

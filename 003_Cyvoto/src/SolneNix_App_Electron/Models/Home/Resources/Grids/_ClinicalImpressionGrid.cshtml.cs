@@ -60,7 +60,6 @@ using DevExtreme.AspNet.Mvc;
 #nullable disable
 #nullable restore
 #line 8 "/Views/_ViewImports.cshtml"
-using DevExtreme.AspNet.Data;
 
 #line default
 #line hidden
@@ -95,7 +94,6 @@ using Cyvoto.Client.App;
 #nullable disable
 #nullable restore
 #line 13 "/Views/_ViewImports.cshtml"
-using Cyvoto.Client.App.Data;
 
 #line default
 #line hidden

@@ -23,7 +23,6 @@ using Cyvoto.Client.App.Helpers.DataGrid;
 #line default
 #line hidden
 #nullable disable
-    using DevExtreme.AspNet.Data;
     using DevExtreme.AspNet.Mvc;
     
 using Cyvoto.Client.App.Models.Resources;
