@@ -201,7 +201,7 @@ public class HomeController : Controller
             var vm = ViewModelFactory.GetViewModel(fhirObjectType, resourceDto);
             ResultsCache.Add(vm);
 
-            return View("~/Views/Home/Resources/Resource.cshtml", vm);
+            return View("~/Views/Home/Resources/Resource.cshtml", new ResourceDataGridViewModel { Resource = vm });
         }
         catch (Exception e)
         {
@@ -286,7 +286,7 @@ public class HomeController : Controller
 
         ResultsCache.Add(vm);
 
-        return View("~/Views/Home/Resources/Resource.cshtml", vm);
+        return View("~/Views/Home/Resources/Resource.cshtml", new ResourceDataGridViewModel { Resource = vm });
     }
     
     private IActionResult NotConnectedError()
@@ -378,7 +378,7 @@ public class HomeController : Controller
         if (page.Type == PageType.Resource)
         {
             var resourceVm = page as BaseResourceViewModel;
-            return View("~/Views/Home/Resources/Resource.cshtml", page);
+            return View("~/Views/Home/Resources/Resource.cshtml", new ResourceDataGridViewModel { Resource = resourceVm });
         }
            
         if (page.Type == PageType.Index)
@@ -437,7 +437,7 @@ public class HomeController : Controller
             var vm = ViewModelFactory.GetViewModel(fhirObjectType, resourceDto);
             ResultsCache.Add(vm);
 
-            return View("~/Views/Home/Resources/Resource.cshtml", vm);
+            return View("~/Views/Home/Resources/Resource.cshtml", new ResourceDataGridViewModel { Resource = vm });
         }
         catch (Exception e)
         {
@@ -512,7 +512,9 @@ public class HomeController : Controller
 
         if (server != null)
         {
-            return PartialView("~/Views/Home/Index/_serverPopup.cshtml", server);
+            var model = new ServerEditViewModel();
+            model.MapFromDto(server);
+            return PartialView("~/Views/Home/Index/_serverPopup.cshtml", model);
         }
             
         return BadRequest();
