@@ -21,7 +21,7 @@ public class FhirServerFixture : IDisposable
     {
     }
 
-    public FhirServerFixture(params string[] settings)
+    protected FhirServerFixture(params string[] settings)
     {
         Url = $"http://127.0.0.1:{FreePort()}";
         var dll = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "stubs", "FhirServer", "bin",
