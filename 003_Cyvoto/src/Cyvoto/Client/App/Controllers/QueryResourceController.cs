@@ -714,6 +714,13 @@ namespace Cyvoto.Client.App.Controllers
 				return source;
 			}
 
+			// FHIR elements keep parsed values that have no parameterless constructor; they copy
+			// themselves.
+			if (source is Base fhirElement)
+			{
+				return (T)(object)fhirElement.DeepCopy();
+			}
+
 			if (type.IsArray)
 			{
 				// The element type is found by stripping "[]" from the assembly-qualified name.
