@@ -57,15 +57,15 @@ public class FhirServerFixture : IDisposable
     /// <summary>
     /// Stores a resource given as JSON with PUT.
     /// </summary>
-    public void Put(string type, string id, string json, string authorization = null)
+    public void Put(string type, string id, string json, params (string Name, string Value)[] headers)
     {
         var request = new HttpRequestMessage(HttpMethod.Put, $"{Url}/{type}/{id}")
         {
             Content = new StringContent(json, Encoding.UTF8, "application/fhir+json")
         };
-        if (authorization != null)
+        foreach (var header in headers)
         {
-            request.Headers.TryAddWithoutValidation("Authorization", authorization);
+            request.Headers.TryAddWithoutValidation(header.Name, header.Value);
         }
         var response = _http.Send(request);
         if (!response.IsSuccessStatusCode)
