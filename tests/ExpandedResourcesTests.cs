@@ -1,0 +1,80 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Cyvoto.Tests;
+
+/// <summary>
+/// The stand-in FHIR server holding an Encounter and a Condition with values, and one minimal
+/// resource of every type whose details view is checked.
+/// </summary>
+public class DetailsFhirServer : FhirServerFixture
+{
+    public DetailsFhirServer()
+    {
+        Put("Encounter", "enc-1", "{\"resourceType\":\"Encounter\",\"id\":\"enc-1\",\"status\":\"finished\",\"class\":{\"code\":\"AMB\",\"display\":\"ambulatory\"},\"serviceType\":{\"text\":\"Cardiology\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"}}");
+        Put("Condition", "cond-1", "{\"resourceType\":\"Condition\",\"id\":\"cond-1\",\"code\":{\"text\":\"Seasonal asthma\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"},\"note\":[{\"text\":\"Worse in spring\"}]}");
+        foreach (var type in ExpandedResourcesTests.Part1.Concat(ExpandedResourcesTests.Part2).Concat(ExpandedResourcesTests.Part3))
+        {
+            if (type is not ("Encounter" or "Condition"))
+            {
+                Put(type, $"min-{type}", $"{{\"resourceType\":\"{type}\",\"id\":\"min-{type}\"}}");
+            }
+        }
+    }
+}
+
+public class ExpandedResourcesTests : IClassFixture<DetailsFhirServer>, IDisposable
+{
+    public static readonly string[] Part1 = "Account ActivityDefinition AdverseEvent AllergyIntolerance Appointment AppointmentResponse AuditEvent Basic Binary BiologicallyDerivedProduct BodyStructure Bundle CapabilityStatement CarePlan CareTeam ClaimResponse ClinicalImpression CodeSystem Communication CommunicationRequest CompartmentDefinition Composition ConceptMap Condition Consent Contract Coverage CoverageEligibilityRequest CoverageEligibilityResponse DetectedIssue Device DeviceDefinition DeviceMetric DeviceRequest DeviceUseStatement DiagnosticReport DocumentManifest DocumentReference EffectEvidenceSynthesis Encounter Endpoint EnrollmentRequest EnrollmentResponse EpisodeOfCare".Split(' ');
+    public static readonly string[] Part2 = "EventDefinition Evidence EvidenceVariable GraphDefinition Group GuidanceResponse HealthcareService ImagingStudy Immunization ImmunizationEvaluation ImmunizationRecommendation ImplementationGuide InsurancePlan Invoice Library Linkage List Location Measure MeasureReport Media Medication MedicationAdministration MedicationDispense MedicationKnowledge MedicationRequest MedicationStatement MedicinalProduct MedicinalProductAuthorization MedicinalProductContraindication MedicinalProductIndication MedicinalProductIngredient MedicinalProductInteraction MedicinalProductManufactured MedicinalProductPackaged MedicinalProductPharmaceutical MedicinalProductUndesirableEffect MessageDefinition MessageHeader MolecularSequence NamingSystem NutritionOrder Observation ObservationDefinition".Split(' ');
+    public static readonly string[] Part3 = "OperationDefinition OperationOutcome Organization OrganizationAffiliation Parameters Patient PaymentNotice PaymentReconciliation Provenance Questionnaire QuestionnaireResponse RelatedPerson RequestGroup ResearchDefinition ResearchElementDefinition ResearchStudy ResearchSubject RiskAssessment RiskEvidenceSynthesis Schedule SearchParameter ServiceRequest Slot Specimen SpecimenDefinition StructureDefinition StructureMap Subscription Substance SubstancePolymer SubstanceProtein SubstanceReferenceInformation SubstanceSourceMaterial SubstanceSpecification SupplyDelivery SupplyRequest Task TerminologyCapabilities TestReport TestScript ValueSet VerificationResult VisionPrescription".Split(' ');
+
+    private readonly CyvotoApp _app = new();
+
+    public ExpandedResourcesTests(DetailsFhirServer fhir) => _app.Connect("Stand-in", fhir.Url);
+
+    public void Dispose() => _app.Dispose();
+
+    /// <summary>
+    /// Loads the type's grid as the window does, then asks for the details of one of its rows.
+    /// </summary>
+    private (HttpStatusCode, string) Details(string type, string id)
+    {
+        var grid = _app.Get($"/Home/LoadInitialResource/{type}");
+        var cacheId = Regex.Match(grid, "data-cache-id=\"(\\d+)\"").Groups[1].Value;
+        var response = _app.Post("/Home/GetSelectedResource", ("cacheId", cacheId), ("key", id), ("fhirObjectType", type));
+        return (response.StatusCode, response.Content.ReadAsStringAsync().Result);
+    }
+
+    [Fact]
+    public void EncounterAndConditionDetailsShowTheirValues()
+    {
+        var (_, encounter) = Details("Encounter", "enc-1");
+        Assert.Contains("enc-1", encounter);
+        Assert.Contains("Cardiology", encounter);
+        Assert.Contains("Ada Lovelace", encounter);
+
+        var (_, condition) = Details("Condition", "cond-1");
+        Assert.Contains("Seasonal asthma", condition);
+        Assert.Contains("Worse in spring", condition);
+    }
+
+    private void AllDetailsOpen(IEnumerable<string> types)
+    {
+        var failed = types.Where(type => type is not ("Encounter" or "Condition"))
+            .Select(type => (type, details: Details(type, $"min-{type}")))
+            .Where(t => t.details.Item1 != HttpStatusCode.OK || !t.details.Item2.Contains("<h3>Details</h3>") || !t.details.Item2.Contains($"min-{t.type}"))
+            .Select(t => t.type).ToList();
+        Assert.Empty(failed);
+    }
+
+    [Fact]
+    public void DetailsOfEveryTypeOfPart1Open() => AllDetailsOpen(Part1);
+
+    [Fact]
+    public void DetailsOfEveryTypeOfPart2Open() => AllDetailsOpen(Part2);
+
+    [Fact]
+    public void DetailsOfEveryTypeOfPart3Open() => AllDetailsOpen(Part3);
+}
