@@ -22,10 +22,6 @@ namespace Cyvoto.Client.App.Helpers
         private const string LineBreak = "<br/>";
 
         /// <summary>
-        /// Remove any extra empty lines
-        /// </summary>
-        /// <param name="sb"></param>
-        /// <summary>
         /// Appends a labelled value as one line.
         /// </summary>
         public static StringBuilder AppendParam(this StringBuilder sb, string label, string value)
@@ -33,6 +29,10 @@ namespace Cyvoto.Client.App.Helpers
             return sb.Append($"{label} {value}").Append("<br/>");
         }
 
+        /// <summary>
+        /// Remove any extra empty lines
+        /// </summary>
+        /// <param name="sb"></param>
         public static void TidyUpNewLines(this StringBuilder sb)
         {
             // Each pass turns every run of three breaks into two, so the loop repeats until no
