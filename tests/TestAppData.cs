@@ -7,25 +7,20 @@ using Xunit;
 namespace Cyvoto.Tests;
 
 /// <summary>
-/// Points the program's application data folder at a fresh temporary folder before any test runs.
+/// Gives the program a fresh temporary application data folder before any test runs.
 /// </summary>
 public static class TestAppData
 {
     [ModuleInitializer]
-    internal static void Init()
-    {
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateTempSubdirectory("cyvoto-tests").FullName);
-    }
+    internal static void Init() => Reset();
 
     /// <summary>
-    /// Empties the application data folder.
+    /// Points the application data folder at a new empty folder; work a program started earlier
+    /// still does in the background stays in the old one.
     /// </summary>
     public static void Reset()
     {
-        if (Directory.Exists(AppConstants.APP_DATA_FOLDER))
-        {
-            Directory.Delete(AppConstants.APP_DATA_FOLDER, true);
-        }
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateTempSubdirectory("cyvoto-tests").FullName);
         Directory.CreateDirectory(AppConstants.APP_DATA_FOLDER);
     }
 
