@@ -5,8 +5,8 @@ using Xunit;
 namespace Cyvoto.Tests;
 
 /// <summary>
-/// The stand-in FHIR server holding an Encounter and a Condition with values, and one minimal
-/// resource of every type whose details view is checked.
+/// The stand-in FHIR server holding an Encounter, a Condition and a VerificationResult with values,
+/// and one minimal resource of every type whose details view is checked.
 /// </summary>
 public class DetailsFhirServer : FhirServerFixture
 {
@@ -14,6 +14,7 @@ public class DetailsFhirServer : FhirServerFixture
     {
         Put("Encounter", "enc-1", "{\"resourceType\":\"Encounter\",\"id\":\"enc-1\",\"status\":\"finished\",\"class\":{\"code\":\"AMB\",\"display\":\"ambulatory\"},\"serviceType\":{\"text\":\"Cardiology\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"}}");
         Put("Condition", "cond-1", "{\"resourceType\":\"Condition\",\"id\":\"cond-1\",\"code\":{\"text\":\"Seasonal asthma\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"},\"note\":[{\"text\":\"Worse in spring\"}]}");
+        Put("VerificationResult", "vr-1", "{\"resourceType\":\"VerificationResult\",\"id\":\"vr-1\",\"status\":\"attested\",\"primarySource\":[{\"type\":[{\"text\":\"Board\"}],\"communicationMethod\":[{\"text\":\"Mail\"}]}]}");
         foreach (var type in ExpandedResourcesTests.Part1.Concat(ExpandedResourcesTests.Part2).Concat(ExpandedResourcesTests.Part3))
         {
             if (type is not ("Encounter" or "Condition"))
@@ -58,6 +59,15 @@ public class ExpandedResourcesTests : IClassFixture<DetailsFhirServer>, IDisposa
         var (_, condition) = Details("Condition", "cond-1");
         Assert.Contains("Seasonal asthma", condition);
         Assert.Contains("Worse in spring", condition);
+    }
+
+    [Fact]
+    public void VerificationResultDetailsShowThePrimarySourceLists()
+    {
+        var (_, details) = Details("VerificationResult", "vr-1");
+        Assert.Contains("Board", details);
+        Assert.Contains("Mail", details);
+        Assert.DoesNotContain("System.Collections.Generic.List", details);
     }
 
     private void AllDetailsOpen(IEnumerable<string> types)

@@ -584,11 +584,11 @@ namespace Cyvoto.Client.App.Helpers
                         }
                         if (item.Modifier is not null)
                         {
-                            sb.Append($"<span class='label'>Modifier:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Modifier)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Modifier:</span> {string.Join(", ", item.Modifier.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         if (item.ProgramCode is not null)
                         {
-                            sb.Append($"<span class='label'>Program Code:</span> {FhirRenderingHelper.DataTypeObjectToString(item.ProgramCode)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Program Code:</span> {string.Join(", ", item.ProgramCode.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         if (item.Serviced is not null)
                         {
@@ -631,7 +631,7 @@ namespace Cyvoto.Client.App.Helpers
                         }
                         if (item.SubSite is not null)
                         {
-                            sb.Append($"<span class='label'>Sub Site:</span> {FhirRenderingHelper.DataTypeObjectToString(item.SubSite)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Sub Site:</span> {string.Join(", ", item.SubSite.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         if(item.NoteNumber is not null)
                         {
@@ -653,7 +653,7 @@ namespace Cyvoto.Client.App.Helpers
                                 }
                                 if (detailitem.Modifier is not null)
                                 {
-                                    sb.Append($"<span class='label'>Modifier:</span> {FhirRenderingHelper.DataTypeObjectToString(detailitem.Modifier)}").Append("<br/>");
+                                    sb.Append($"<span class='label'>Modifier:</span> {string.Join(", ", detailitem.Modifier.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                                 }
                                 if (detailitem.Quantity is not null)
                                 {
@@ -690,7 +690,7 @@ namespace Cyvoto.Client.App.Helpers
                                         }
                                         if (subdetailitem.Modifier is not null)
                                         {
-                                            sb.Append($"<span class='label'>Modifier:</span> {FhirRenderingHelper.DataTypeObjectToString(subdetailitem.Modifier)}").Append("<br/>");
+                                            sb.Append($"<span class='label'>Modifier:</span> {string.Join(", ", subdetailitem.Modifier.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                                         }
                                         if (subdetailitem.Quantity is not null)
                                         {

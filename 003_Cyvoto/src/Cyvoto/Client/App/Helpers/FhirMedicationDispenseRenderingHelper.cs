@@ -26,7 +26,7 @@ namespace Cyvoto.Client.App.Helpers {
                     strResults.Append($"<span class='label'>Type:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Type)}").Append("<br/>");
                 }
                 if (item.Reason != null) {
-                    strResults.Append($"<span class='label'>Reason:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Reason)}").Append("<br/>");
+                    strResults.Append($"<span class='label'>Reason:</span> {string.Join(", ", item.Reason.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                 }
                 foreach (var res in item.ResponsibleParty) {
                     strResults.Append(FhirRenderingHelper.ResourceAsString(res, null));

@@ -176,7 +176,7 @@ namespace Cyvoto.Client.App.Helpers {
                             strResults.Append($"<span class='label'>Type:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Type)}").Append("<br/>");
                         }
                         if (item.Classification != null) {
-                            strResults.Append($"<span class='label'>Classification:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Classification)}").Append("<br/>");
+                            strResults.Append($"<span class='label'>Classification:</span> {string.Join(", ", item.Classification.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         strResults.Append(FhirRenderingHelper.AddAnyExtensions(item.Extension)).Append("<br/>");
                     }
@@ -219,10 +219,10 @@ namespace Cyvoto.Client.App.Helpers {
                 foreach (var item in items) {
                     if (item != null) {
                         if (item.AreaUnderCurve != null) {
-                            strResults.Append($"<span class='label'>Area Under Curve:</span> {FhirRenderingHelper.DataTypeObjectToString(item.AreaUnderCurve)}").Append("<br/>");
+                            strResults.Append($"<span class='label'>Area Under Curve:</span> {string.Join(", ", item.AreaUnderCurve.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         if (item.LethalDose50 != null) {
-                            strResults.Append($"<span class='label'>Lethal Dose 50:</span> {FhirRenderingHelper.DataTypeObjectToString(item.LethalDose50)}").Append("<br/>");
+                            strResults.Append($"<span class='label'>Lethal Dose 50:</span> {string.Join(", ", item.LethalDose50.Select(FhirRenderingHelper.DataTypeObjectToString))}").Append("<br/>");
                         }
                         if (item.HalfLifePeriod != null) {
                             strResults.Append($"<span class='label'>Half Life Period:</span> {FhirRenderingHelper.DataTypeObjectToString(item.HalfLifePeriod)}").Append("<br/>");
@@ -295,7 +295,7 @@ namespace Cyvoto.Client.App.Helpers {
                                 strResults.Append($"<span class='label'>Dosage Type:</span> {FhirRenderingHelper.DataTypeObjectToString(Dosage.Type)}").Append("<br/>");
                             }
                             if (Dosage.Dosage != null) {
-                                strResults.Append($"<span class='label'>Dosage:</span> {FhirRenderingHelper.DataTypeObjectToString(Dosage.Dosage)}").Append("<br/>");
+                                strResults.Append(FhirRenderingHelper.Dosage(Dosage.Dosage));
                             }
                         }
                         if (item.Indication != null) {

@@ -86,12 +86,12 @@ namespace Cyvoto.Client.App.Helpers
 
                         if(item.Type != null)
                         {
-                            htmlString.Append(string.Format("<span class='label'>Type:</span> {0}", FhirRenderingHelper.DataTypeObjectToString(item.Type))).Append("<br/>");
+                            htmlString.Append(string.Format("<span class='label'>Type:</span> {0}", string.Join(", ", item.Type.Select(FhirRenderingHelper.DataTypeObjectToString)))).Append("<br/>");
                         }
 
                         if(item.CommunicationMethod != null)
                         {
-                            htmlString.Append(string.Format("<span class='label'>Communication Method:</span> {0}", FhirRenderingHelper.DataTypeObjectToString(item.CommunicationMethod))).Append("<br/>");
+                            htmlString.Append(string.Format("<span class='label'>Communication Method:</span> {0}", string.Join(", ", item.CommunicationMethod.Select(FhirRenderingHelper.DataTypeObjectToString)))).Append("<br/>");
                         }
 
                         if(item.ValidationStatus != null)
@@ -111,7 +111,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if(item.PushTypeAvailable != null)
                         {
-                            htmlString.Append(string.Format("<span class='label'>Push Type Available:</span> {0}", FhirRenderingHelper.DataTypeObjectToString(item.PushTypeAvailable))).Append("<br/>");
+                            htmlString.Append(string.Format("<span class='label'>Push Type Available:</span> {0}", string.Join(", ", item.PushTypeAvailable.Select(FhirRenderingHelper.DataTypeObjectToString)))).Append("<br/>");
                         }
 
                         htmlString.Append(FhirRenderingHelper.AddAnyExtensions(item.Extension)).Append("<br/>");
