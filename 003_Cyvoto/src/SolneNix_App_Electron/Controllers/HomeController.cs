@@ -341,6 +341,7 @@ public class HomeController : Controller
             ResultsCache.Add(vm);
             ResultsCache.Add(operationOutcomeVm);
             SettingsHelper.AddRecentResourceToSettings(id.ToString());
+            NavLayoutHelper.RefreshRecentResources();
 
             resourceDataGridViewModel.ExcludedResourcesCount = response.ExcludedResourcesCount;
             

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.Json;
 using SolneNix.Common.Constants;
 using SolneNix.Fhir.Data.Constants.Enums;
+using SolneNix.Fhir.Data.FhirDataObjects;
 
 namespace SolneNix.Common.Helpers
 {
@@ -124,12 +125,12 @@ namespace SolneNix.Common.Helpers
     public static class ResourceTypesHelper
     {
         /// <summary>
-        /// The names of all FHIR resource types, in alphabetical order.
+        /// The names of the FHIR resource types the data layer can read, in alphabetical order.
         /// </summary>
         public static List<string> AllResourceType()
         {
             return Enum.GetValues<FhirObjectType>()
-                .Where(t => t != FhirObjectType.None && t != FhirObjectType.SearchQuery)
+                .Where(t => FhirDataFactory.GetFhirDataObject(t) != null)
                 .Select(t => t.ToString())
                 .ToList();
         }
