@@ -18,7 +18,7 @@ public class BrowseFhirServer : SeededFhirServer
     {
         Put("Condition", "cond-1", "{\"resourceType\":\"Condition\",\"id\":\"cond-1\",\"clinicalStatus\":{\"text\":\"active\"},\"code\":{\"text\":\"Asthma\"},\"subject\":{\"reference\":\"Patient/pat-06\"}}");
         Put("Practitioner", "prac-1", "{\"resourceType\":\"Practitioner\",\"id\":\"prac-1\",\"name\":[{\"family\":\"Lister\",\"given\":[\"Joseph\"]}]}");
-        Put("DocumentReference", "doc-1", $"{{\"resourceType\":\"DocumentReference\",\"id\":\"doc-1\",\"status\":\"current\",\"content\":[{{\"attachment\":{{\"contentType\":\"text/plain\",\"url\":\"{Url}/Binary/bin-1\"}}}}]}}");
+        Put("DocumentReference", "doc-1", $"{{\"resourceType\":\"DocumentReference\",\"id\":\"doc-1\",\"status\":\"current\",\"description\":\"Scanned referral\",\"content\":[{{\"attachment\":{{\"contentType\":\"text/plain\",\"url\":\"{Url}/Binary/bin-1\"}}}}]}}");
     }
 }
 
@@ -38,7 +38,7 @@ public class BrowseTests : IClassFixture<BrowseFhirServer>, IDisposable
 
     private static int CacheId(string page) => int.Parse(Regex.Match(page, "data-cache-id=\"(\\d+)\"").Groups[1].Value);
 
-    private static List<string> RowKeys(string page) => Regex.Matches(page, "<tr data-key=\"([^\"]+)\"").Select(m => m.Groups[1].Value).ToList();
+    private static List<string> RowKeys(string page) => CyvotoApp.RowKeys(page);
 
     private static string Link(string page, string css) => WebUtility.HtmlDecode(Regex.Match(page, $"class=\"{css}\" href=\"([^\"]+)\"").Groups[1].Value);
 
@@ -53,6 +53,19 @@ public class BrowseTests : IClassFixture<BrowseFhirServer>, IDisposable
         Assert.Equal(new[] { "cond-1" }, RowKeys(conditions));
         Assert.Contains("Clinical Status", conditions);
         Assert.Contains("Asthma", conditions);
+        var recent = Regex.Match(_app.Get("/Home/Index"), "id=\"nav-recent-resources\".*?LoadInitialResource/(\\w+)", RegexOptions.Singleline);
+        Assert.Equal("Condition", recent.Groups[1].Value);
+    }
+
+    [Theory]
+    [InlineData("DocumentReference", "Status", "Current")]
+    [InlineData("DocumentReference", "Description", "Scanned referral")]
+    [InlineData("Practitioner", "Name", "Lister")]
+    public void GridsShowTheMainFieldsOfTheirType(string type, string field, string value)
+    {
+        var page = _app.Get($"/Home/LoadInitialResource/{type}");
+        Assert.Contains($"\"dataField\":\"{field}\"", page);
+        Assert.Contains(value, CyvotoApp.GridRows(page).Single().GetProperty(field).GetString());
     }
 
     [Fact]

@@ -1,4 +1,7 @@
 using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Mvc.Testing;
 using SolneNix.Fhir.Data.Access;
 using SolneNix.Fhir.Data.Helpers;
@@ -54,6 +57,35 @@ public class CyvotoApp : IDisposable
         file.AllCategories = names.Select(n => new FhirServerCategory { Id = Guid.NewGuid(), Name = n }).ToList();
         ServerHelper.WriteConfigurationFile(file);
     }
+
+    /// <summary>
+    /// The items of the page's first data grid, as the widget's store holds them.
+    /// </summary>
+    public static List<JsonElement> GridRows(string page)
+    {
+        var grid = page.IndexOf("dxDataGrid", StringComparison.Ordinal);
+        if (grid < 0)
+        {
+            return new();
+        }
+        var data = page.IndexOf("\"data\":", grid, StringComparison.Ordinal) + "\"data\":".Length;
+        var reader = new Utf8JsonReader(Encoding.UTF8.GetBytes(page.Substring(data)));
+        return JsonElement.ParseValue(ref reader).EnumerateArray().ToList();
+    }
+
+    public static List<string> RowKeys(string page) => GridRows(page).Select(r => r.GetProperty("Key").GetString()!).ToList();
+
+    /// <summary>
+    /// The markup of the template a widget option names by id (<c>$("#id")</c>).
+    /// </summary>
+    public static string Template(string page, string id) =>
+        Regex.Match(page, $"<script type=\"text/html\" id=\"{id}\">(.*?)</script>", RegexOptions.Singleline).Groups[1].Value;
+
+    /// <summary>
+    /// The markup of the server list's tab for a category.
+    /// </summary>
+    public static string CategoryTab(string page, object categoryId) =>
+        Template(page, Regex.Match(page, $"\"Category\":{{\"Id\":\"{categoryId}\"[^}}]*}},\"template\":\\$\\(\"#([\\w-]+)\"\\)").Groups[1].Value);
 
     public void Dispose()
     {

@@ -16,8 +16,7 @@ public class HomeScreenTests
 
         var page = app.Get("/Home/Index");
 
-        var labsTab = page.Substring(page.IndexOf($"data-category-id=\"{labs}\"", StringComparison.Ordinal));
-        labsTab = labsTab.Substring(0, labsTab.IndexOf("</section>", StringComparison.Ordinal));
+        var labsTab = CyvotoApp.CategoryTab(page, labs);
         Assert.Contains("Lab server", labsTab);
         Assert.DoesNotContain("Plain server", labsTab);
         Assert.Contains("Plain server", page);

@@ -30,12 +30,11 @@ public class ServerJobsTests : IClassFixture<FhirServerFixture>
         Assert.Equal((id, "Renamed", "http://127.0.0.1:2/fhir"), (server.ID, server.Name, server.Url));
         Assert.Equal(AuthenticationType.Oauth2BearerToken, server.AuthenticationType);
         var page = app.Get("/Home/Index");
-        var labsTab = page.Substring(page.IndexOf($"data-category-id=\"{labs}\"", StringComparison.Ordinal));
-        Assert.Contains("Renamed", labsTab.Substring(0, labsTab.IndexOf("</section>", StringComparison.Ordinal)));
+        Assert.Contains("Renamed", CyvotoApp.CategoryTab(page, labs));
 
         var details = app.Post("/Home/ServerDetails", ("id", id));
         Assert.Equal(HttpStatusCode.OK, details.StatusCode);
-        Assert.Contains("value=\"http://127.0.0.1:2/token\"", details.Content.ReadAsStringAsync().Result);
+        Assert.Contains("\"value\":\"http://127.0.0.1:2/token\"", details.Content.ReadAsStringAsync().Result);
 
         Assert.Equal(HttpStatusCode.OK, app.Client.DeleteAsync($"/Home/DeleteServer?id={id}").Result.StatusCode);
         Assert.Empty(ServerHelper.LoadFhirServers());

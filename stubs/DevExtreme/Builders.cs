@@ -1,478 +1,310 @@
 // A stand-in for DevExtreme's ASP.NET MVC wrappers (DevExtreme.AspNet.Mvc), written for this
-// project: it renders plain HTML, draws no widgets and writes no client scripts. It holds only
-// what the project's views and DataGridColumnHelper call. Options that only steer the browser
-// widget (paging, focus, drag, event handlers, selection mode, …) are accepted and ignored.
+// project: the server half only (see Mvc.cs). Each builder gathers its widget's options; the
+// widget is written as an element and a script that creates it with them. Values go as JSON,
+// handlers and JS as script, templates as <script type="text/html"> blocks for DevExtreme's
+// template engine (dx.aspnet.mvc.js), with the widgets inside them created when they are drawn.
 
 using System.Collections;
 using System.ComponentModel.DataAnnotations;
-using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Text.Encodings.Web;
+using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Text.Json.Serialization.Metadata;
 using DevExtreme.AspNet.Mvc.Factories;
 using Microsoft.AspNetCore.Html;
+using Microsoft.AspNetCore.Http;
 
 namespace DevExtreme.AspNet.Mvc.Builders;
 
 /// <summary>
-/// A widget written as one HTML element: its id, element attributes, size and visibility go on
-/// the start tag.
+/// One widget: its DevExtreme name (dxButton, …), its element's id and its options.
 /// </summary>
 public abstract class WidgetBuilder<TBuilder> : IHtmlContent where TBuilder : WidgetBuilder<TBuilder>
 {
-    private readonly List<(string Name, string? Value)> _elementAttributes = new();
+    private readonly RenderState _state;
+    private readonly string _name;
+    private readonly Dictionary<string, object?> _elementAttr = new();
     private string? _id;
-    private string? _width;
-    private string? _height;
-    private bool _visible = true;
 
-    private TBuilder Self => (TBuilder)this;
+    internal WidgetBuilder(RenderState state, string name)
+    {
+        _state = state;
+        _name = name;
+    }
+
+    internal Dictionary<string, object?> Options { get; } = new();
+
+    internal string Name => _name;
+
+    private protected TBuilder Set(string option, object? value)
+    {
+        Options[option] = value;
+        return (TBuilder)this;
+    }
 
     public TBuilder ID(string id)
     {
         _id = id;
-        return Self;
+        _elementAttr["id"] = id;
+        return (TBuilder)this;
     }
 
     /// <summary>
-    /// An id computed in the browser: the element gets none.
+    /// An id computed in the browser when the widget is created (the element is in the page then).
     /// </summary>
-    public TBuilder ID(JS id) => Self;
+    public TBuilder ID(JS id)
+    {
+        _elementAttr["id"] = id;
+        return (TBuilder)this;
+    }
 
     public TBuilder ElementAttr(string name, object value)
     {
-        _elementAttributes.Add((name, Convert.ToString(value, CultureInfo.InvariantCulture)));
-        return Self;
+        _elementAttr[name] = value;
+        return Set("elementAttr", _elementAttr);
     }
 
-    public TBuilder Width(int width) => Width(width + "px");
+    public TBuilder Width(int width) => Set("width", width);
 
-    public TBuilder Width(string width)
-    {
-        _width = width;
-        return Self;
-    }
+    public TBuilder Width(string width) => Set("width", width);
 
-    public TBuilder Height(int height) => Height(height + "px");
+    public TBuilder Height(int height) => Set("height", height);
 
-    public TBuilder Height(string height)
-    {
-        _height = height;
-        return Self;
-    }
+    public TBuilder Height(string height) => Set("height", height);
 
-    public TBuilder Visible(bool visible)
-    {
-        _visible = visible;
-        return Self;
-    }
-
-    public abstract void WriteTo(TextWriter writer, HtmlEncoder encoder);
+    public TBuilder Visible(bool visible) => Set("visible", visible);
 
     /// <summary>
-    /// Writes the start tag with the id, the given attributes (null values left out), the element
-    /// attributes, the size as a style and <c>hidden</c> when not visible.
+    /// The options as a widget inside another widget's options (a toolbar item) takes them.
     /// </summary>
-    protected void WriteStartTag(TextWriter writer, HtmlEncoder encoder, string tag, params (string Name, string? Value)[] attributes)
+    internal Dictionary<string, object?> WidgetOptions()
     {
-        writer.Write('<');
-        writer.Write(tag);
-        Markup.WriteAttribute(writer, encoder, "id", _id);
-        foreach (var (name, value) in attributes.Concat(_elementAttributes))
+        if (_elementAttr.Count > 0)
         {
-            Markup.WriteAttribute(writer, encoder, name, value);
+            Options["elementAttr"] = _elementAttr;
         }
-        if (_width != null || _height != null)
+        return Options;
+    }
+
+    /// <summary>
+    /// Outside a template: the element, then a script creating the widget once the page is ready,
+    /// then the templates its options named. Inside one: the element and the template code that
+    /// hands the widget to dx.aspnet.mvc.js, which creates it once the template is drawn.
+    /// </summary>
+    public void WriteTo(TextWriter writer, HtmlEncoder encoder)
+    {
+        var id = _id ?? "dx-" + Guid.NewGuid().ToString("N");
+        var options = _state.Script(WidgetOptions());
+        writer.Write($"<div id=\"{encoder.Encode(id)}\"></div>");
+        if (_state.InTemplate)
         {
-            Markup.WriteAttribute(writer, encoder, "style", (_width != null ? $"width:{_width};" : "") + (_height != null ? $"height:{_height};" : ""));
+            writer.Write($"<%!function(){{DevExpress.aspnet.createComponent(\"{_name}\",{options},{JsonSerializer.Serialize(id)});}}()%>");
+            return;
         }
-        if (!_visible)
-        {
-            Markup.WriteAttribute(writer, encoder, "hidden", "");
-        }
-        writer.Write('>');
+        writer.Write($"<script>$(function(){{DevExpress.aspnet.setTemplateEngine();$(\"#\"+{_state.Script(id)}).{_name}({options});}});</script>");
+        _state.WriteTemplates(writer);
     }
 }
 
 /// <summary>
-/// <c>&lt;button&gt;</c> with its icon (as an <c>&lt;i class&gt;</c>), text and hint (title);
-/// a submit button when UseSubmitBehavior(true).
+/// dxButton.
 /// </summary>
 public sealed class ButtonBuilder : WidgetBuilder<ButtonBuilder>
 {
-    private string? _icon;
-    private string? _text;
-    private string? _hint;
-    private bool _submit;
-
-    internal ButtonBuilder()
+    internal ButtonBuilder(RenderState state) : base(state, "dxButton")
     {
     }
 
-    public ButtonBuilder Icon(string icon)
-    {
-        _icon = icon;
-        return this;
-    }
+    public ButtonBuilder Icon(string icon) => Set("icon", icon);
 
-    public ButtonBuilder Text(string text)
-    {
-        _text = text;
-        return this;
-    }
+    public ButtonBuilder Text(string text) => Set("text", text);
 
-    public ButtonBuilder Hint(string hint)
-    {
-        _hint = hint;
-        return this;
-    }
+    public ButtonBuilder Hint(string hint) => Set("hint", hint);
 
-    public ButtonBuilder Type(ButtonType type) => this;
+    public ButtonBuilder Type(ButtonType type) => Set("type", Script.Enum(type));
 
-    public ButtonBuilder OnClick(string handler) => this;
+    public ButtonBuilder OnClick(string handler) => Set("onClick", new JS(handler));
 
-    public ButtonBuilder UseSubmitBehavior(bool useSubmitBehavior)
-    {
-        _submit = useSubmitBehavior;
-        return this;
-    }
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        WriteStartTag(writer, encoder, "button", ("type", _submit ? "submit" : "button"), ("title", _hint));
-        if (_icon != null)
-        {
-            writer.Write("<i");
-            Markup.WriteAttribute(writer, encoder, "class", _icon);
-            writer.Write("></i>");
-        }
-        encoder.Encode(writer, _text ?? "");
-        writer.Write("</button>");
-    }
+    public ButtonBuilder UseSubmitBehavior(bool useSubmitBehavior) => Set("useSubmitBehavior", useSubmitBehavior);
 }
 
 /// <summary>
-/// <c>&lt;input type="text"&gt;</c> with its name and value.
+/// dxTextBox.
 /// </summary>
 public sealed class TextBoxBuilder : WidgetBuilder<TextBoxBuilder>
 {
-    private string? _name;
-    private string? _value;
-    private string? _placeholder;
-    private bool _readOnly;
-
-    internal TextBoxBuilder()
+    internal TextBoxBuilder(RenderState state) : base(state, "dxTextBox")
     {
     }
 
-    public TextBoxBuilder Name(string name)
-    {
-        _name = name;
-        return this;
-    }
+    public TextBoxBuilder Name(string name) => Set("name", name);
 
-    public TextBoxBuilder Value(string? value)
-    {
-        _value = value;
-        return this;
-    }
+    public TextBoxBuilder Value(string? value) => Set("value", value);
 
-    public TextBoxBuilder Placeholder(string placeholder)
-    {
-        _placeholder = placeholder;
-        return this;
-    }
+    public TextBoxBuilder Placeholder(string placeholder) => Set("placeholder", placeholder);
 
-    public TextBoxBuilder ReadOnly(bool readOnly)
-    {
-        _readOnly = readOnly;
-        return this;
-    }
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        WriteStartTag(writer, encoder, "input", ("type", "text"), ("name", _name), ("value", _value),
-            ("placeholder", _placeholder), ("readonly", _readOnly ? "" : null));
-    }
+    public TextBoxBuilder ReadOnly(bool readOnly) => Set("readOnly", readOnly);
 }
 
 /// <summary>
-/// <c>&lt;textarea&gt;</c> with its name and value.
+/// dxTextArea.
 /// </summary>
 public sealed class TextAreaBuilder : WidgetBuilder<TextAreaBuilder>
 {
-    private string? _name;
-    private string? _value;
-    private string? _placeholder;
-    private int? _maxLength;
-
-    internal TextAreaBuilder()
+    internal TextAreaBuilder(RenderState state) : base(state, "dxTextArea")
     {
     }
 
-    public TextAreaBuilder Name(string name)
-    {
-        _name = name;
-        return this;
-    }
+    public TextAreaBuilder Name(string name) => Set("name", name);
 
-    public TextAreaBuilder Value(string? value)
-    {
-        _value = value;
-        return this;
-    }
+    public TextAreaBuilder Value(string? value) => Set("value", value);
 
-    public TextAreaBuilder Placeholder(string placeholder)
-    {
-        _placeholder = placeholder;
-        return this;
-    }
+    public TextAreaBuilder Placeholder(string placeholder) => Set("placeholder", placeholder);
 
-    public TextAreaBuilder MaxLength(int maxLength)
-    {
-        _maxLength = maxLength;
-        return this;
-    }
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        WriteStartTag(writer, encoder, "textarea", ("name", _name), ("placeholder", _placeholder),
-            ("maxlength", _maxLength?.ToString(CultureInfo.InvariantCulture)));
-        encoder.Encode(writer, _value ?? "");
-        writer.Write("</textarea>");
-    }
+    public TextAreaBuilder MaxLength(int maxLength) => Set("maxLength", maxLength);
 }
 
 /// <summary>
-/// A drop-down box posts its value as a hidden input (several values joined with commas, as the
-/// widget posts them) and shows the display text of the data items whose ValueExpr matches.
+/// dxDropDownBox: its value (a list of keys), its items and the template of its drop-down.
 /// </summary>
 public sealed class DropDownBoxBuilder : WidgetBuilder<DropDownBoxBuilder>
 {
-    private string? _name;
-    private object? _value;
-    private string? _valueExpr;
-    private string? _displayExpr;
-    private IEnumerable _data = Array.Empty<object>();
-
-    internal DropDownBoxBuilder()
+    internal DropDownBoxBuilder(RenderState state) : base(state, "dxDropDownBox")
     {
     }
 
-    public DropDownBoxBuilder Name(string name)
-    {
-        _name = name;
-        return this;
-    }
+    public DropDownBoxBuilder Name(string name) => Set("name", name);
 
-    public DropDownBoxBuilder Value(object? value)
-    {
-        _value = value;
-        return this;
-    }
+    public DropDownBoxBuilder Value(object? value) => Set("value", new Data(value));
 
-    public DropDownBoxBuilder ValueExpr(string valueExpr)
-    {
-        _valueExpr = valueExpr;
-        return this;
-    }
+    public DropDownBoxBuilder ValueExpr(string valueExpr) => Set("valueExpr", valueExpr);
 
-    public DropDownBoxBuilder DisplayExpr(string displayExpr)
-    {
-        _displayExpr = displayExpr;
-        return this;
-    }
+    public DropDownBoxBuilder DisplayExpr(string displayExpr) => Set("displayExpr", displayExpr);
 
-    public DropDownBoxBuilder DataSource(IEnumerable data, params string[] key)
-    {
-        _data = data;
-        return this;
-    }
+    public DropDownBoxBuilder DataSource(IEnumerable data, params string[] key) => Set("dataSource", Script.Store(data, key));
 
-    public DropDownBoxBuilder ContentTemplate(TemplateName templateName) => this;
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        var values = _value switch
-        {
-            null => new List<object?>(),
-            string text => new List<object?> { text },
-            IEnumerable many => many.Cast<object?>().ToList(),
-            var one => new List<object?> { one }
-        };
-        var items = _data.Cast<object>().ToList();
-        var texts = values.Select(value =>
-        {
-            var item = _valueExpr == null ? null : items.FirstOrDefault(i => Equals(Markup.Get(i, _valueExpr), value));
-            return item != null && _displayExpr != null ? Markup.Text(Markup.Get(item, _displayExpr)) : Markup.Text(value);
-        });
-
-        WriteStartTag(writer, encoder, "div");
-        writer.Write("<input type=\"hidden\"");
-        Markup.WriteAttribute(writer, encoder, "name", _name);
-        Markup.WriteAttribute(writer, encoder, "value", string.Join(",", values.Select(Markup.Text)));
-        writer.Write("><span>");
-        encoder.Encode(writer, string.Join(", ", texts));
-        writer.Write("</span></div>");
-    }
+    public DropDownBoxBuilder ContentTemplate(TemplateName templateName) => Set("contentTemplate", templateName);
 }
 
 /// <summary>
-/// <c>&lt;ul&gt;</c>. The project's lists take their items from the browser (a JS data source),
-/// so the list is written empty.
+/// dxList.
 /// </summary>
 public sealed class ListBuilder : WidgetBuilder<ListBuilder>
 {
-    internal ListBuilder()
+    internal ListBuilder(RenderState state) : base(state, "dxList")
     {
     }
 
-    public ListBuilder DataSource(JS data) => this;
+    public ListBuilder DataSource(JS data) => Set("dataSource", data);
 
-    public ListBuilder KeyExpr(string keyExpr) => this;
+    public ListBuilder KeyExpr(string keyExpr) => Set("keyExpr", keyExpr);
 
-    public ListBuilder ItemTemplate(RazorBlock template) => this;
+    public ListBuilder ItemTemplate(RazorBlock template) => Set("itemTemplate", template);
 
-    public ListBuilder ShowSelectionControls(bool showSelectionControls) => this;
+    public ListBuilder ShowSelectionControls(bool showSelectionControls) => Set("showSelectionControls", showSelectionControls);
 
-    public ListBuilder SelectionMode(ListSelectionMode selectionMode) => this;
+    public ListBuilder SelectionMode(ListSelectionMode selectionMode) => Set("selectionMode", Script.Enum(selectionMode));
 
-    public ListBuilder SelectByClick(bool selectByClick) => this;
+    public ListBuilder SelectByClick(bool selectByClick) => Set("selectByClick", selectByClick);
 
-    public ListBuilder OnSelectionChanged(RazorBlock handler) => this;
+    public ListBuilder OnSelectionChanged(RazorBlock handler) => Set("onSelectionChanged", new Handler(handler));
 
-    public ListBuilder OnContentReady(RazorBlock handler) => this;
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        WriteStartTag(writer, encoder, "ul");
-        writer.Write("</ul>");
-    }
+    public ListBuilder OnContentReady(RazorBlock handler) => Set("onContentReady", new Handler(handler));
 }
 
 /// <summary>
-/// A <c>&lt;div&gt;</c> with one <c>&lt;section&gt;</c> per tab: its title as a heading, then its
-/// rendered template.
+/// dxTabPanel: a tab per item, its title and template.
 /// </summary>
 public sealed class TabPanelBuilder : WidgetBuilder<TabPanelBuilder>
 {
-    private readonly CollectionFactory<TabPanelItemBuilder> _items = new(() => new TabPanelItemBuilder());
-
-    internal TabPanelBuilder()
+    internal TabPanelBuilder(RenderState state) : base(state, "dxTabPanel")
     {
     }
 
     public TabPanelBuilder Items(Action<CollectionFactory<TabPanelItemBuilder>> configure)
     {
-        configure(_items);
-        return this;
+        var items = new CollectionFactory<TabPanelItemBuilder>(() => new TabPanelItemBuilder());
+        configure(items);
+        return Set("items", items.Items.Select(i => (object?)i.Options).ToList());
     }
 
-    public TabPanelBuilder SwipeEnabled(bool swipeEnabled) => this;
+    public TabPanelBuilder SelectedIndex(int selectedIndex) => Set("selectedIndex", selectedIndex);
 
-    public TabPanelBuilder DeferRendering(bool deferRendering) => this;
+    public TabPanelBuilder OnTitleClick(string handler) => Set("onTitleClick", new JS(handler));
 
-    public TabPanelBuilder FocusStateEnabled(bool focusStateEnabled) => this;
+    public TabPanelBuilder SwipeEnabled(bool swipeEnabled) => Set("swipeEnabled", swipeEnabled);
 
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
-    {
-        WriteStartTag(writer, encoder, "div");
-        foreach (var item in _items.Items)
-        {
-            item.WriteTo(writer, encoder);
-        }
-        writer.Write("</div>");
-    }
+    public TabPanelBuilder DeferRendering(bool deferRendering) => Set("deferRendering", deferRendering);
+
+    public TabPanelBuilder FocusStateEnabled(bool focusStateEnabled) => Set("focusStateEnabled", focusStateEnabled);
 }
 
 public sealed class TabPanelItemBuilder
 {
-    private string? _title;
-    private RazorBlock? _template;
-
     internal TabPanelItemBuilder()
     {
     }
 
+    internal Dictionary<string, object?> Options { get; } = new();
+
     public TabPanelItemBuilder Title(string title)
     {
-        _title = title;
+        Options["title"] = title;
         return this;
     }
 
     public TabPanelItemBuilder Template(RazorBlock template)
     {
-        _template = template;
+        Options["template"] = template;
         return this;
     }
 
-    internal void WriteTo(TextWriter writer, HtmlEncoder encoder)
+    /// <summary>
+    /// A field of the item's data, which the widget's events hand on (itemData).
+    /// </summary>
+    public TabPanelItemBuilder Option(string name, object? value)
     {
-        writer.Write("<section><h3>");
-        encoder.Encode(writer, _title ?? "");
-        writer.Write("</h3>");
-        _template?.WriteTo(writer, encoder, this);
-        writer.Write("</section>");
+        Options[name] = new Data(value);
+        return this;
     }
 }
 
 /// <summary>
-/// A <c>&lt;div&gt;</c> with the title as a heading and the toolbar items' widgets. Its content
-/// is chosen in the browser, so none is written.
+/// dxPopup, hidden until shown; its content template is chosen in the browser.
 /// </summary>
 public sealed class PopupBuilder : WidgetBuilder<PopupBuilder>
 {
-    private readonly CollectionFactory<PopupToolbarItemBuilder> _toolbarItems;
-    private string? _title;
-    private bool _showTitle = true;
+    private readonly WidgetFactory _widgets;
 
-    internal PopupBuilder(WidgetFactory widgets)
+    internal PopupBuilder(RenderState state, WidgetFactory widgets) : base(state, "dxPopup")
     {
-        _toolbarItems = new(() => new PopupToolbarItemBuilder(widgets));
+        _widgets = widgets;
     }
 
-    public PopupBuilder Title(string title)
-    {
-        _title = title;
-        return this;
-    }
+    public PopupBuilder Title(string title) => Set("title", title);
 
-    public PopupBuilder ShowTitle(bool showTitle)
-    {
-        _showTitle = showTitle;
-        return this;
-    }
+    public PopupBuilder ShowTitle(bool showTitle) => Set("showTitle", showTitle);
 
     public PopupBuilder ToolbarItems(Action<CollectionFactory<PopupToolbarItemBuilder>> configure)
     {
-        configure(_toolbarItems);
-        return this;
+        var items = new CollectionFactory<PopupToolbarItemBuilder>(() => new PopupToolbarItemBuilder(_widgets));
+        configure(items);
+        return Set("toolbarItems", items.Items.Select(i => (object?)i.Options).ToList());
     }
 
-    public PopupBuilder Container(string container) => this;
+    public PopupBuilder Container(string container) => Set("container", container);
 
-    public PopupBuilder DragEnabled(bool dragEnabled) => this;
+    public PopupBuilder DragEnabled(bool dragEnabled) => Set("dragEnabled", dragEnabled);
 
-    public PopupBuilder ShowCloseButton(bool showCloseButton) => this;
+    public PopupBuilder ShowCloseButton(bool showCloseButton) => Set("showCloseButton", showCloseButton);
 
-    public PopupBuilder Position(Action<PositionConfigBuilder> configure) => this;
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
+    public PopupBuilder Position(Action<PositionConfigBuilder> configure)
     {
-        WriteStartTag(writer, encoder, "div");
-        if (_showTitle && _title != null)
-        {
-            writer.Write("<h2>");
-            encoder.Encode(writer, _title);
-            writer.Write("</h2>");
-        }
-        writer.Write("<div>");
-        foreach (var item in _toolbarItems.Items)
-        {
-            item.Content?.WriteTo(writer, encoder);
-        }
-        writer.Write("</div></div>");
+        var position = new PositionConfigBuilder();
+        configure(position);
+        return Set("position", position.Options);
     }
 }
 
@@ -485,240 +317,157 @@ public sealed class PopupToolbarItemBuilder
         _widgets = widgets;
     }
 
-    internal IHtmlContent? Content { get; private set; }
+    internal Dictionary<string, object?> Options { get; } = new();
 
+    /// <summary>
+    /// The item's widget: its name and options (the widget itself is drawn by the toolbar).
+    /// </summary>
     public PopupToolbarItemBuilder Widget(Func<WidgetFactory, IHtmlContent> configure)
     {
-        Content = configure(_widgets);
+        dynamic widget = configure(_widgets);
+        Options["widget"] = (string)widget.Name;
+        Options["options"] = (Dictionary<string, object?>)widget.WidgetOptions();
         return this;
     }
 
-    public PopupToolbarItemBuilder Toolbar(Toolbar toolbar) => this;
+    public PopupToolbarItemBuilder Toolbar(Toolbar toolbar)
+    {
+        Options["toolbar"] = Script.Enum(toolbar);
+        return this;
+    }
 
-    public PopupToolbarItemBuilder Location(ToolbarItemLocation location) => this;
+    public PopupToolbarItemBuilder Location(ToolbarItemLocation location)
+    {
+        Options["location"] = Script.Enum(location);
+        return this;
+    }
 }
 
 /// <summary>
-/// Where the browser places a popup: nothing is placed here.
+/// Where a popup is placed: "horizontal vertical" pairs.
 /// </summary>
 public sealed class PositionConfigBuilder
 {
-    private PositionConfigBuilder()
+    internal PositionConfigBuilder()
     {
     }
 
-    public PositionConfigBuilder At(HorizontalAlignment x, VerticalAlignment y) => this;
+    internal Dictionary<string, object?> Options { get; } = new();
 
-    public PositionConfigBuilder My(HorizontalAlignment x, VerticalAlignment y) => this;
+    public PositionConfigBuilder At(HorizontalAlignment x, VerticalAlignment y) => Pair("at", x, y);
 
-    public PositionConfigBuilder Collision(PositionResolveCollision x, PositionResolveCollision y) => this;
+    public PositionConfigBuilder My(HorizontalAlignment x, VerticalAlignment y) => Pair("my", x, y);
+
+    public PositionConfigBuilder Collision(PositionResolveCollision x, PositionResolveCollision y) => Pair("collision", x, y);
+
+    private PositionConfigBuilder Pair(string option, Enum x, Enum y)
+    {
+        Options[option] = Script.Enum(x) + " " + Script.Enum(y);
+        return this;
+    }
 }
 
 /// <summary>
-/// A <c>&lt;table&gt;</c>: a header row of the visible columns' captions, then a row per data
-/// item with its key (the DataSource key fields, joined with commas) as data-key. Without a
-/// Columns call the columns are generated from the items' public properties (the runtime type of
-/// the first item, else T), leaving out those with [Display(AutoGenerateField = false)] or
-/// [JsonIgnore] (the browser grid never receives those), captioned by [Display(Name)].
-/// All rows are written: paging and scrolling belong to the browser widget.
+/// dxDataGrid over an array store of the items (keyed by the DataSource key). Without a Columns
+/// call the columns are those of the items' public properties (the runtime type of the first
+/// item, else T), leaving out those with [Display(AutoGenerateField = false)], [JsonIgnore] or
+/// a FHIR model type (the store never holds those).
 /// </summary>
 public sealed class DataGridBuilder<T> : WidgetBuilder<DataGridBuilder<T>>
 {
     private IEnumerable _data = Array.Empty<object>();
-    private string[] _key = [];
     private CollectionFactory<DataGridColumnBuilder<T>>? _columns;
-    private string? _focusedRowKey;
 
-    internal DataGridBuilder()
+    internal DataGridBuilder(RenderState state) : base(state, "dxDataGrid")
     {
     }
 
     public DataGridBuilder<T> DataSource(IEnumerable data, params string[] key)
     {
         _data = data;
-        _key = key;
-        return this;
+        Set("dataSource", Script.Store(data, key));
+        return GenerateColumns();
     }
 
     public DataGridBuilder<T> Columns(Action<CollectionFactory<DataGridColumnBuilder<T>>> configure)
     {
-        _columns ??= new(() => new DataGridColumnBuilder<T>(null, _ => null));
+        _columns ??= new(() => new DataGridColumnBuilder<T>(null, null));
         configure(_columns);
-        return this;
+        return Set("columns", _columns.Items.Select(c => (object?)c.Options).ToList());
     }
 
-    /// <summary>
-    /// The row with this key gets the class dx-row-focused.
-    /// </summary>
-    public DataGridBuilder<T> FocusedRowKey(object key)
+    public DataGridBuilder<T> FocusedRowKey(object key) => Set("focusedRowKey", new Data(key));
+
+    public DataGridBuilder<T> Paging(Action<DataGridPagingBuilder> configure)
     {
-        _focusedRowKey = Markup.Text(key);
-        return this;
+        var paging = new DataGridPagingBuilder();
+        configure(paging);
+        return Set("paging", paging.Options);
     }
 
-    public DataGridBuilder<T> Paging(Action<DataGridPagingBuilder> configure) => this;
+    public DataGridBuilder<T> ShowRowLines(bool showRowLines) => Set("showRowLines", showRowLines);
 
-    public DataGridBuilder<T> ShowRowLines(bool showRowLines) => this;
+    public DataGridBuilder<T> ShowColumnLines(bool showColumnLines) => Set("showColumnLines", showColumnLines);
 
-    public DataGridBuilder<T> ShowColumnLines(bool showColumnLines) => this;
+    public DataGridBuilder<T> ShowBorders(bool showBorders) => Set("showBorders", showBorders);
 
-    public DataGridBuilder<T> ShowBorders(bool showBorders) => this;
+    public DataGridBuilder<T> AllowColumnReordering(bool allowColumnReordering) => Set("allowColumnReordering", allowColumnReordering);
 
-    public DataGridBuilder<T> AllowColumnReordering(bool allowColumnReordering) => this;
+    public DataGridBuilder<T> AllowColumnResizing(bool allowColumnResizing) => Set("allowColumnResizing", allowColumnResizing);
 
-    public DataGridBuilder<T> AllowColumnResizing(bool allowColumnResizing) => this;
+    public DataGridBuilder<T> RowAlternationEnabled(bool rowAlternationEnabled) => Set("rowAlternationEnabled", rowAlternationEnabled);
 
-    public DataGridBuilder<T> RowAlternationEnabled(bool rowAlternationEnabled) => this;
+    public DataGridBuilder<T> FocusedRowEnabled(bool focusedRowEnabled) => Set("focusedRowEnabled", focusedRowEnabled);
 
-    public DataGridBuilder<T> FocusedRowEnabled(bool focusedRowEnabled) => this;
+    public DataGridBuilder<T> OnFocusedRowChanged(string handler) => Set("onFocusedRowChanged", new JS(handler));
 
-    public DataGridBuilder<T> OnFocusedRowChanged(string handler) => this;
-
-    public override void WriteTo(TextWriter writer, HtmlEncoder encoder)
+    private DataGridBuilder<T> GenerateColumns()
     {
-        var items = _data.Cast<object>().ToList();
-        var columns = (_columns?.Items ?? GenerateColumns(items.FirstOrDefault()?.GetType() ?? typeof(T)))
-            .Where(c => c.IsVisible)
-            .ToList();
-
-        WriteStartTag(writer, encoder, "table");
-        writer.Write("<thead><tr>");
-        foreach (var column in columns)
+        if (_columns != null)
         {
-            column.WriteHeader(writer, encoder);
+            return this;
         }
-        writer.Write("</tr></thead><tbody>");
-        foreach (var item in items)
-        {
-            var key = string.Join(",", _key.Select(k => Markup.Text(Markup.Get(item, k))));
-            writer.Write("<tr");
-            Markup.WriteAttribute(writer, encoder, "data-key", key);
-            Markup.WriteAttribute(writer, encoder, "class", key == _focusedRowKey ? "dx-row-focused" : null);
-            writer.Write('>');
-            foreach (var column in columns)
-            {
-                column.WriteCell(writer, encoder, item);
-            }
-            writer.Write("</tr>");
-        }
-        writer.Write("</tbody></table>");
-    }
-
-    private static List<DataGridColumnBuilder<T>> GenerateColumns(Type itemType)
-    {
-        return itemType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+        var itemType = _data.Cast<object>().FirstOrDefault()?.GetType() ?? typeof(T);
+        return Set("columns", itemType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.CanRead && p.GetIndexParameters().Length == 0
                         && p.GetCustomAttribute<DisplayAttribute>()?.GetAutoGenerateField() != false
-                        && p.GetCustomAttribute<JsonIgnoreAttribute>() == null)
-            .Select(p => new DataGridColumnBuilder<T>(p, item => Markup.Get(item, p.Name)))
-            .ToList();
+                        && p.GetCustomAttribute<JsonIgnoreAttribute>() == null && !Script.IsFhirModel(p.PropertyType))
+            .Select(p => (object?)new DataGridColumnBuilder<T>(p.Name, p).Options)
+            .ToList());
     }
 }
 
-/// <summary>
-/// Paging belongs to the browser widget: every row is written.
-/// </summary>
 public sealed class DataGridPagingBuilder
 {
-    private DataGridPagingBuilder()
+    internal DataGridPagingBuilder()
     {
     }
 
-    public DataGridPagingBuilder Enabled(bool enabled) => this;
+    internal Dictionary<string, object?> Options { get; } = new();
+
+    public DataGridPagingBuilder Enabled(bool enabled)
+    {
+        Options["enabled"] = enabled;
+        return this;
+    }
 }
 
 /// <summary>
-/// One grid column: a <c>&lt;th&gt;</c> with its caption and a <c>&lt;td&gt;</c> per row with the
-/// value (HTML-encoded unless EncodeHtml(false)) or, when it has one, the cell template rendered
-/// for that row's item. CssClass goes on both, Width on the header cell.
+/// One grid column: its data field, caption, width, visibility, encoding, CSS class, sorting,
+/// filtering and cell template.
 /// </summary>
 public sealed class DataGridColumnBuilder<T>
 {
-    private readonly Func<object, object?> _value;
-    private string _caption;
-    private int? _width;
-    private string? _cssClass;
-    private bool _encodeHtml = true;
-    private RazorBlock? _cellTemplate;
-
-    internal DataGridColumnBuilder(MemberInfo? member, Func<object, object?> value)
+    internal DataGridColumnBuilder(string? dataField, MemberInfo? member)
     {
-        _value = value;
-        _caption = member == null ? "" : member.GetCustomAttribute<DisplayAttribute>()?.GetName() ?? Captionize(member.Name);
-    }
-
-    internal bool IsVisible { get; private set; } = true;
-
-    public DataGridColumnBuilder<T> Caption(string caption)
-    {
-        _caption = caption;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> Width(int width)
-    {
-        _width = width;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> CssClass(string cssClass)
-    {
-        _cssClass = cssClass;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> Visible(bool visible)
-    {
-        IsVisible = visible;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> EncodeHtml(bool encodeHtml)
-    {
-        _encodeHtml = encodeHtml;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> CellTemplate(RazorBlock template)
-    {
-        _cellTemplate = template;
-        return this;
-    }
-
-    public DataGridColumnBuilder<T> CellTemplate(Func<object, object> template) => CellTemplate(new RazorBlock(template));
-
-    public DataGridColumnBuilder<T> AllowFiltering(bool allowFiltering) => this;
-
-    public DataGridColumnBuilder<T> AllowSorting(bool allowSorting) => this;
-
-    internal void WriteHeader(TextWriter writer, HtmlEncoder encoder)
-    {
-        writer.Write("<th");
-        Markup.WriteAttribute(writer, encoder, "class", _cssClass);
-        Markup.WriteAttribute(writer, encoder, "style", _width == null ? null : $"width:{_width}px");
-        writer.Write('>');
-        encoder.Encode(writer, _caption);
-        writer.Write("</th>");
-    }
-
-    internal void WriteCell(TextWriter writer, HtmlEncoder encoder, object item)
-    {
-        writer.Write("<td");
-        Markup.WriteAttribute(writer, encoder, "class", _cssClass);
-        writer.Write('>');
-        if (_cellTemplate != null)
+        if (dataField != null)
         {
-            _cellTemplate.WriteTo(writer, encoder, item);
+            Options["dataField"] = dataField;
         }
-        else if (_encodeHtml)
+        if (member != null)
         {
-            encoder.Encode(writer, Markup.Text(_value(item)));
+            Options["caption"] = member.GetCustomAttribute<DisplayAttribute>()?.GetName() ?? Captionize(member.Name);
         }
-        else
-        {
-            writer.Write(Markup.Text(_value(item)));
-        }
-        writer.Write("</td>");
     }
 
     /// <summary>
@@ -738,37 +487,167 @@ public sealed class DataGridColumnBuilder<T>
         }
         return caption.ToString();
     }
+
+    internal Dictionary<string, object?> Options { get; } = new();
+
+    private DataGridColumnBuilder<T> Set(string option, object? value)
+    {
+        Options[option] = value;
+        return this;
+    }
+
+    public DataGridColumnBuilder<T> Caption(string caption) => Set("caption", caption);
+
+    public DataGridColumnBuilder<T> Width(int width) => Set("width", width);
+
+    public DataGridColumnBuilder<T> CssClass(string cssClass) => Set("cssClass", cssClass);
+
+    public DataGridColumnBuilder<T> Visible(bool visible) => Set("visible", visible);
+
+    public DataGridColumnBuilder<T> EncodeHtml(bool encodeHtml) => Set("encodeHtml", encodeHtml);
+
+    public DataGridColumnBuilder<T> CellTemplate(RazorBlock template) => Set("cellTemplate", template);
+
+    public DataGridColumnBuilder<T> CellTemplate(Func<object, object> template) => CellTemplate(new RazorBlock(template));
+
+    public DataGridColumnBuilder<T> AllowFiltering(bool allowFiltering) => Set("allowFiltering", allowFiltering);
+
+    public DataGridColumnBuilder<T> AllowSorting(bool allowSorting) => Set("allowSorting", allowSorting);
 }
 
-internal static class Markup
+/// <summary>
+/// A value written as JSON (data items, keys), never as options.
+/// </summary>
+internal sealed record Data(object? Value);
+
+/// <summary>
+/// An event handler given as a Razor block holding a function's script.
+/// </summary>
+internal sealed record Handler(RazorBlock Script);
+
+/// <summary>
+/// What one response has written of templates: whether a widget is being written inside one,
+/// and the template blocks waiting to be written after the outermost one.
+/// </summary>
+internal sealed class RenderState
 {
-    /// <summary>
-    /// Writes <c> name="value"</c>, the value encoded; nothing for a null value.
-    /// </summary>
-    public static void WriteAttribute(TextWriter writer, HtmlEncoder encoder, string name, string? value)
+    private readonly List<string> _templates = new();
+    private int _depth;
+
+    public static RenderState For(HttpContext context) =>
+        (RenderState)(context.Items[typeof(RenderState)] ??= new RenderState());
+
+    public bool InTemplate => _depth > 0;
+
+    public void BeginTemplate(TextWriter writer, string id)
     {
-        if (value == null)
-        {
-            return;
-        }
-        writer.Write(' ');
-        writer.Write(name);
-        writer.Write("=\"");
-        encoder.Encode(writer, value);
-        writer.Write('"');
+        writer.Write($"<script type=\"text/html\" id=\"{HtmlEncoder.Default.Encode(id)}\">");
+        _depth++;
+    }
+
+    public void EndTemplate(TextWriter writer)
+    {
+        writer.Write("</script>");
+        _depth--;
+        WriteTemplates(writer);
     }
 
     /// <summary>
-    /// Reads a dotted property path ("Item1.Id") from a data item.
+    /// Writes the waiting templates, once no template is open.
     /// </summary>
-    public static object? Get(object? item, string path)
+    public void WriteTemplates(TextWriter writer)
     {
-        foreach (var name in path.Split('.'))
+        if (_depth == 0)
         {
-            item = item?.GetType().GetProperty(name)?.GetValue(item);
+            _templates.ForEach(writer.Write);
+            _templates.Clear();
         }
-        return item;
     }
 
-    public static string Text(object? value) => Convert.ToString(value, CultureInfo.CurrentCulture) ?? "";
+    /// <summary>
+    /// Options as a script object: JS and handlers as they are, Razor templates as a reference to
+    /// their template block, named templates by id, anything else as JSON.
+    /// </summary>
+    public string Script(object? value)
+    {
+        switch (value)
+        {
+            case JS js:
+                return js.Expression;
+            case Handler handler:
+                return handler.Script.Render();
+            case TemplateName name:
+                return $"$(\"#\"+{Script(name.Name)})";
+            case RazorBlock template:
+                var id = "dx-template-" + Guid.NewGuid().ToString("N");
+                _depth++;
+                var markup = template.Render();
+                _depth--;
+                _templates.Add($"<script type=\"text/html\" id=\"{id}\">{markup}</script>");
+                return $"$(\"#{id}\")";
+            case Dictionary<string, object?> options:
+                return "{" + string.Join(",", options.Select(o => Builders.Script.Json(o.Key) + ":" + Script(o.Value))) + "}";
+            case List<object?> items:
+                return "[" + string.Join(",", items.Select(Script)) + "]";
+            case Data data:
+                return Builders.Script.Json(data.Value);
+            default:
+                return Builders.Script.Json(value);
+        }
+    }
+}
+
+internal static class Script
+{
+    private static readonly JsonSerializerOptions JsonOptions = new()
+    {
+        ReferenceHandler = ReferenceHandler.IgnoreCycles,
+        NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+        TypeInfoResolver = new DefaultJsonTypeInfoResolver
+        {
+            Modifiers =
+            {
+                info =>
+                {
+                    foreach (var property in info.Properties.Where(p => IsFhirModel(p.PropertyType)).ToList())
+                    {
+                        info.Properties.Remove(property);
+                    }
+                }
+            }
+        }
+    };
+
+    /// <summary>
+    /// JSON that can stand in a script and in template code: no "&lt;/script&gt;", no "%&gt;".
+    /// </summary>
+    public static string Json(object? value) => JsonSerializer.Serialize(value, JsonOptions).Replace("%", "\\u0025");
+
+    public static string Enum(Enum value)
+    {
+        var name = value.ToString();
+        return char.ToLowerInvariant(name[0]) + name[1..];
+    }
+
+    /// <summary>
+    /// An array store of the items (each as its own type), keyed by one field or several.
+    /// </summary>
+    public static Dictionary<string, object?> Store(IEnumerable data, string[] key) => new()
+    {
+        ["store"] = new Dictionary<string, object?>
+        {
+            ["type"] = "array",
+            ["key"] = new Data(key.Length == 1 ? key[0] : key),
+            ["data"] = new Data(data.Cast<object>().ToList())
+        }
+    };
+
+    /// <summary>
+    /// A type of the FHIR model (Hl7.Fhir.Model), or a list of one.
+    /// </summary>
+    public static bool IsFhirModel(Type type)
+    {
+        var element = type.IsGenericType && typeof(IEnumerable).IsAssignableFrom(type) ? type.GetGenericArguments()[0] : type;
+        return element.Namespace?.StartsWith("Hl7.Fhir", StringComparison.Ordinal) == true;
+    }
 }

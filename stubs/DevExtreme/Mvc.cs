@@ -1,6 +1,8 @@
 // A stand-in for DevExtreme's ASP.NET MVC wrappers (DevExtreme.AspNet.Mvc), written for this
-// project: it renders plain HTML, draws no widgets and writes no client scripts. It holds only
-// what the project's views and DataGridColumnHelper call.
+// project: the server half only. Each widget is written as DevExtreme's wrappers write it, for
+// DevExtreme's own client library (devextreme-dist: dx.all.js and dx.aspnet.mvc.js) to draw in
+// the browser: an element with the widget's id and a script creating the widget with its options.
+// It holds only what the project's views and DataGridColumnHelper call.
 
 using System.Linq.Expressions;
 using System.Text.Encodings.Web;
@@ -22,21 +24,27 @@ public static class HtmlHelperExtensions
 public static class CollectionFactoryExpressionExtensions
 {
     /// <summary>
-    /// Adds a column whose cells show the value of the expression for each row; its caption is
-    /// the member's [Display(Name)] or, without one, the member name split into words.
+    /// Adds a column bound to the expression's member path (its dataField); its caption is the
+    /// member's [Display(Name)] or, without one, the member name split into words.
     /// </summary>
     public static DataGridColumnBuilder<TRow> AddFor<TRow, TProperty>(this CollectionFactory<DataGridColumnBuilder<TRow>> factory,
         Expression<Func<TRow, TProperty>> expression)
     {
-        var value = expression.Compile();
-        var column = new DataGridColumnBuilder<TRow>((expression.Body as MemberExpression)?.Member, item => value((TRow)item));
+        var path = new List<string>();
+        var body = expression.Body as MemberExpression;
+        for (var member = body; member != null; member = member.Expression as MemberExpression)
+        {
+            path.Insert(0, member.Member.Name);
+        }
+        var column = new DataGridColumnBuilder<TRow>(string.Join(".", path), body?.Member);
         factory.Items.Add(column);
         return column;
     }
 }
 
 /// <summary>
-/// A Razor template (<c>@&lt;text&gt;…&lt;/text&gt;</c>), rendered where the widget shows it.
+/// A Razor template (<c>@&lt;text&gt;…&lt;/text&gt;</c>): a client template, or a handler's
+/// script where an event takes it.
 /// </summary>
 public sealed class RazorBlock
 {
@@ -47,39 +55,46 @@ public sealed class RazorBlock
         _template = template;
     }
 
-    internal void WriteTo(TextWriter writer, HtmlEncoder encoder, object item)
+    internal string Render()
     {
-        var result = _template(item);
+        var writer = new StringWriter();
+        var result = _template(null!);
         if (result is IHtmlContent content)
         {
-            content.WriteTo(writer, encoder);
+            content.WriteTo(writer, HtmlEncoder.Default);
         }
         else if (result != null)
         {
-            encoder.Encode(writer, result.ToString() ?? "");
+            writer.Write(result);
         }
+        return writer.ToString();
     }
 }
 
 /// <summary>
-/// A JavaScript expression evaluated in the browser. Nothing here runs it: an option given as JS
-/// is accepted and left out of the HTML.
+/// A JavaScript expression, written as it is and evaluated in the browser.
 /// </summary>
 public sealed class JS
 {
     public JS(string expression)
     {
+        Expression = expression;
     }
+
+    internal string Expression { get; }
 }
 
 /// <summary>
-/// The name of a template the browser fills a widget with. Accepted and left out of the HTML.
+/// The id of a template the page holds (a NamedTemplate).
 /// </summary>
 public sealed class TemplateName
 {
     public TemplateName(string name)
     {
+        Name = name;
     }
+
+    internal string Name { get; }
 }
 
 public enum ButtonType

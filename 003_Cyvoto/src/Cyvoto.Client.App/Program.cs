@@ -1,4 +1,5 @@
 using ElectronNET.API;
+using Microsoft.Extensions.FileProviders;
 using SolneNix.Fhir.Data;
 using SolneNix.Fhir.Data.Helpers;
 using SolneNix.Services;
@@ -25,6 +26,12 @@ builder.Services.AddScoped<IAppService, AppService>();
 var app = builder.Build();
 app.UseMiddleware<GlobalExceptionHandlingMiddleware>();
 app.UseUserAgentValidator();
+app.UseStaticFiles();
+app.UseStaticFiles(new StaticFileOptions
+{
+    FileProvider = new PhysicalFileProvider(Path.Combine(app.Environment.ContentRootPath, "node_modules")),
+    RequestPath = "/lib"
+});
 app.MapControllerRoute("default", "{controller=Home}/{action=Index}/{id?}");
 
 NavLayoutHelper.SetQueryCollectionService(app.Services.GetRequiredService<IQueryCollectionService>());
