@@ -47,6 +47,8 @@ public class BrowseTests : IClassFixture<BrowseFhirServer>, IDisposable
     {
         var patients = _app.Get("/Home/LoadInitialResource/Patient");
         Assert.Contains("Family07", patients);
+        Assert.Contains("\"onFocusedRowChanged\":focusedRow_Change", patients);
+        Assert.Contains("id=\"current-selection-tab\"", patients);
         Assert.Equal("Patient", SettingsHelper.GetSettings().RecentResources.First());
 
         var conditions = _app.Get("/Home/LoadInitialResource/Condition");
@@ -94,8 +96,9 @@ public class BrowseTests : IClassFixture<BrowseFhirServer>, IDisposable
         Assert.Equal(new[] { "pat-08" }, RowKeys(_app.Get("/Home/LookupById?resource=Patient&search=urn:mrn%7Cmrn-08")));
         Assert.Contains("Resource not supported", _app.Get("/Home/LookupById?resource=Nonsense&search=1"));
 
-        var byId = _app.Post("/QueryResource/DefaultQueryById", ("fhirObjectType", "Patient"), ("id", "pat-09"), ("previousCacheId", "-1"));
-        Assert.Equal(new[] { "pat-09" }, RowKeys(byId.Content.ReadAsStringAsync().Result));
+        var byId = _app.Post("/QueryResource/DefaultQueryById", ("fhirObjectType", "Patient"), ("id", "pat-09"), ("previousCacheId", "-1")).Content.ReadAsStringAsync().Result;
+        Assert.Equal(new[] { "pat-09" }, RowKeys(byId));
+        Assert.Contains("action=\"/QueryResource/DefaultQueryById\"", byId);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ namespace DevExtreme.AspNet.Mvc.Builders;
 /// <summary>
 /// One widget: its DevExtreme name (dxButton, …), its element's id and its options.
 /// </summary>
-public abstract class WidgetBuilder<TBuilder> : IHtmlContent where TBuilder : WidgetBuilder<TBuilder>
+public abstract class WidgetBuilder<TBuilder> : IHtmlContent, IWidget where TBuilder : WidgetBuilder<TBuilder>
 {
     private readonly RenderState _state;
     private readonly string _name;
@@ -36,7 +36,7 @@ public abstract class WidgetBuilder<TBuilder> : IHtmlContent where TBuilder : Wi
 
     internal Dictionary<string, object?> Options { get; } = new();
 
-    internal string Name => _name;
+    string IWidget.Name => _name;
 
     private protected TBuilder Set(string option, object? value)
     {
@@ -79,7 +79,7 @@ public abstract class WidgetBuilder<TBuilder> : IHtmlContent where TBuilder : Wi
     /// <summary>
     /// The options as a widget inside another widget's options (a toolbar item) takes them.
     /// </summary>
-    internal Dictionary<string, object?> WidgetOptions()
+    Dictionary<string, object?> IWidget.WidgetOptions()
     {
         if (_elementAttr.Count > 0)
         {
@@ -96,7 +96,7 @@ public abstract class WidgetBuilder<TBuilder> : IHtmlContent where TBuilder : Wi
     public void WriteTo(TextWriter writer, HtmlEncoder encoder)
     {
         var id = _id ?? "dx-" + Guid.NewGuid().ToString("N");
-        var options = _state.Script(WidgetOptions());
+        var options = _state.Script(((IWidget)this).WidgetOptions());
         writer.Write($"<div id=\"{encoder.Encode(id)}\"></div>");
         if (_state.InTemplate)
         {
@@ -324,9 +324,9 @@ public sealed class PopupToolbarItemBuilder
     /// </summary>
     public PopupToolbarItemBuilder Widget(Func<WidgetFactory, IHtmlContent> configure)
     {
-        dynamic widget = configure(_widgets);
-        Options["widget"] = (string)widget.Name;
-        Options["options"] = (Dictionary<string, object?>)widget.WidgetOptions();
+        var widget = (IWidget)configure(_widgets);
+        Options["widget"] = widget.Name;
+        Options["options"] = widget.WidgetOptions();
         return this;
     }
 
@@ -513,6 +513,13 @@ public sealed class DataGridColumnBuilder<T>
     public DataGridColumnBuilder<T> AllowFiltering(bool allowFiltering) => Set("allowFiltering", allowFiltering);
 
     public DataGridColumnBuilder<T> AllowSorting(bool allowSorting) => Set("allowSorting", allowSorting);
+}
+
+internal interface IWidget
+{
+    string Name { get; }
+
+    Dictionary<string, object?> WidgetOptions();
 }
 
 /// <summary>
