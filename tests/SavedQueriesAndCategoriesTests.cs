@@ -30,15 +30,15 @@ public class SavedQueriesAndCategoriesTests
         Tree(app.Post("/QueryCollection/EditNode", ("Id", query.Id.ToString()), ("Name", "Weights"), ("ParentId", folder.Id.ToString()),
             ("Position", "0"), ("QueryString", "Observation?code=29463-7")));
         Assert.Equal("Weights", Saved().Single(n => n.Id == query.Id).Name);
-        Assert.Contains($"data-node-id=\"{query.Id}\"", app.Get("/Home/Index"));
-        Assert.Contains(">Weights</a>", app.Get("/Home/Index"));
+        Assert.Contains($"\"id\":\"{query.Id}\"", app.Get("/Home/Index"));
+        Assert.Contains("\"name\":\"Weights\"", app.Get("/Home/Index"));
 
         Tree(app.Post("/QueryCollection/ChangeNodePosition", ("nodeId", query.Id.ToString())));
         Assert.Equal(Guid.Empty, Saved().Single(n => n.Id == query.Id).ParentId);
 
         Tree(app.Post("/QueryCollection/DuplicateNode", ("nodeId", query.Id.ToString()), ("cloneDescendents", "false")));
         Assert.Contains(Saved(), n => n.Name == "Weights Copy");
-        Assert.Contains(">Weights Copy</a>", app.Get("/Home/Index"));
+        Assert.Contains("\"name\":\"Weights Copy\"", app.Get("/Home/Index"));
 
         Tree(app.Post("/QueryCollection/ChangeNodeExpandState", ("nodeId", folder.Id.ToString()), ("isExpanded", "false")));
         Assert.False(Saved().Single(n => n.Id == folder.Id).Expanded);
@@ -47,7 +47,7 @@ public class SavedQueriesAndCategoriesTests
 
         Tree(app.Post("/QueryCollection/DeleteNode", ("nodeId", query.Id.ToString())));
         Assert.DoesNotContain(Saved(), n => n.Id == query.Id);
-        Assert.DoesNotContain($"data-node-id=\"{query.Id}\"", app.Get("/Home/Index"));
+        Assert.DoesNotContain($"\"id\":\"{query.Id}\"", app.Get("/Home/Index"));
 
         Assert.Equal(HttpStatusCode.BadRequest, app.Post("/QueryCollection/AddNode", ("parentId", Guid.NewGuid().ToString()), ("nodeType", "Query")).StatusCode);
     }

@@ -89,7 +89,10 @@ public class ServerJobsTests : IClassFixture<FhirServerFixture>
         Assert.Equal(labs, settings.ActiveTab);
         Assert.True(settings.ValidateResources);
         Assert.Equal(2, settings.LeftPanelActiveTabIndex);
-        Assert.Contains($"let activeTab = \"{labs}\"", app.Get("/Home/Index"));
+        var page = app.Get("/Home/Index");
+        Assert.Contains($"let activeTab = \"{labs}\"", page);
+        Assert.Contains(".dxSwitch({\"value\":true", page);
+        Assert.Contains("\"selectedIndex\":2,\"onTitleClick\":leftPanelTab_click", page);
     }
 
     [Fact]

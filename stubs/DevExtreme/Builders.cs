@@ -149,6 +149,20 @@ public sealed class TextBoxBuilder : WidgetBuilder<TextBoxBuilder>
 }
 
 /// <summary>
+/// dxSwitch.
+/// </summary>
+public sealed class SwitchBuilder : WidgetBuilder<SwitchBuilder>
+{
+    internal SwitchBuilder(RenderState state) : base(state, "dxSwitch")
+    {
+    }
+
+    public SwitchBuilder Value(bool value) => Set("value", value);
+
+    public SwitchBuilder OnValueChanged(string handler) => Set("onValueChanged", new JS(handler));
+}
+
+/// <summary>
 /// dxTextArea.
 /// </summary>
 public sealed class TextAreaBuilder : WidgetBuilder<TextAreaBuilder>

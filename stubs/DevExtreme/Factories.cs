@@ -29,6 +29,8 @@ public sealed class WidgetFactory
 
     public PopupBuilder Popup() => new(_state, this);
 
+    public SwitchBuilder Switch() => new(_state);
+
     public TabPanelBuilder TabPanel() => new(_state);
 
     public TextAreaBuilder TextArea() => new(_state);

@@ -5,6 +5,7 @@ using SolneNix.Fhir.Data.Helpers;
 using SolneNix.Services;
 using SolneNix.Services.Services;
 using Cyvoto.Client.App.Helpers;
+using Cyvoto.Client.App.Models;
 using Cyvoto.Client.App.Helpers.Middleware;
 using Cyvoto.Client.Fhir.Data.Helpers;
 using Cyvoto.Client.Services.Logic;
@@ -40,6 +41,7 @@ using (var scope = app.Services.CreateScope())
 {
     var appService = scope.ServiceProvider.GetRequiredService<IAppService>();
     appService.EnsureCorrectSavedQueryFileContent();
+    AppStateViewModel.LeftPanelActiveTabIndex = appService.GetAppState().LeftPanelIndex;
     _ = appService.CallHomeIfRequired();
 }
 

@@ -743,6 +743,7 @@ public class HomeController : Controller
     public IActionResult SetValidationFlag(bool validate)
     {
         SettingsHelper.SetValidationFlag(validate);
+        NavLayoutHelper.RefreshValidation();
         return Ok();
     }
     
