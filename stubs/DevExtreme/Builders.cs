@@ -131,19 +131,26 @@ public sealed class ButtonBuilder : WidgetBuilder<ButtonBuilder>
 }
 
 /// <summary>
-/// dxTextBox.
+/// A text editor (dxTextBox, dxTextArea): its form field's name, its value and placeholder.
 /// </summary>
-public sealed class TextBoxBuilder : WidgetBuilder<TextBoxBuilder>
+public abstract class TextEditorBuilder<TBuilder> : WidgetBuilder<TBuilder> where TBuilder : TextEditorBuilder<TBuilder>
+{
+    private protected TextEditorBuilder(RenderState state, string name) : base(state, name)
+    {
+    }
+
+    public TBuilder Name(string name) => Set("name", name);
+
+    public TBuilder Value(string? value) => Set("value", value);
+
+    public TBuilder Placeholder(string placeholder) => Set("placeholder", placeholder);
+}
+
+public sealed class TextBoxBuilder : TextEditorBuilder<TextBoxBuilder>
 {
     internal TextBoxBuilder(RenderState state) : base(state, "dxTextBox")
     {
     }
-
-    public TextBoxBuilder Name(string name) => Set("name", name);
-
-    public TextBoxBuilder Value(string? value) => Set("value", value);
-
-    public TextBoxBuilder Placeholder(string placeholder) => Set("placeholder", placeholder);
 
     public TextBoxBuilder ReadOnly(bool readOnly) => Set("readOnly", readOnly);
 }
@@ -162,20 +169,11 @@ public sealed class SwitchBuilder : WidgetBuilder<SwitchBuilder>
     public SwitchBuilder OnValueChanged(string handler) => Set("onValueChanged", new JS(handler));
 }
 
-/// <summary>
-/// dxTextArea.
-/// </summary>
-public sealed class TextAreaBuilder : WidgetBuilder<TextAreaBuilder>
+public sealed class TextAreaBuilder : TextEditorBuilder<TextAreaBuilder>
 {
     internal TextAreaBuilder(RenderState state) : base(state, "dxTextArea")
     {
     }
-
-    public TextAreaBuilder Name(string name) => Set("name", name);
-
-    public TextAreaBuilder Value(string? value) => Set("value", value);
-
-    public TextAreaBuilder Placeholder(string placeholder) => Set("placeholder", placeholder);
 
     public TextAreaBuilder MaxLength(int maxLength) => Set("maxLength", maxLength);
 }
