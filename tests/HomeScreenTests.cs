@@ -22,5 +22,6 @@ public class HomeScreenTests
         Assert.Contains("Plain server", page);
         Assert.Contains("/Home/LoadInitialResource/Patient", page);
         Assert.Contains("/Home/LoadInitialResource/VisionPrescription", page);
+        Assert.DoesNotContain("/Home/LoadInitialResource/SubstanceNucleicAcid", page);
     }
 }
