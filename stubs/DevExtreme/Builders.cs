@@ -63,7 +63,7 @@ public abstract class WidgetBuilder<TBuilder> : IHtmlContent, IWidget where TBui
     public TBuilder ElementAttr(string name, object value)
     {
         _elementAttr[name] = value;
-        return Set("elementAttr", _elementAttr);
+        return (TBuilder)this;
     }
 
     public TBuilder Width(int width) => Set("width", width);

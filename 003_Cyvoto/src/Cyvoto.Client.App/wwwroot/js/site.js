@@ -134,10 +134,16 @@ function drawQueryTree(nodes) {
     }
 }
 
-// Posts a tree operation; the answer is the tree as it now stands.
-function queryTreeAction(action, data) {
+// Posts a tree operation; the answer is the tree as it now stands, drawn with the node that
+// choose picks from it (when given) as the chosen one.
+function queryTreeAction(action, data, choose) {
     return $.post('/QueryCollection/' + action, data)
-        .done(drawQueryTree)
+        .done(nodes => {
+            if (choose) {
+                selectedNodeId = choose(nodes);
+            }
+            drawQueryTree(nodes);
+        })
         .fail(() => DevExpress.ui.notify('The saved queries could not be changed', 'warning'));
 }
 
@@ -146,11 +152,9 @@ function addQueryNode(nodeType) {
     const selected = selectedNode();
     const parentId = !selected ? null : selected.nodeType === folderNode ? selected.id : selected.parentId;
     const before = queryNodes.map(n => n.id);
-    queryTreeAction('AddNode', { parentId: parentId === rootNodeId ? null : parentId, nodeType: nodeType }).done(nodes => {
-        selectedNodeId = nodes.find(n => !before.includes(n.id))?.id ?? null;
-        drawQueryTree(nodes);
-        $('#query-node-name').dxTextBox('instance').focus();
-    });
+    queryTreeAction('AddNode', { parentId: parentId === rootNodeId ? null : parentId, nodeType: nodeType },
+        nodes => nodes.find(n => !before.includes(n.id))?.id ?? null)
+        .done(() => $('#query-node-name').dxTextBox('instance').focus());
 }
 
 function newFolderButton_click() {
@@ -192,8 +196,9 @@ function duplicateNodeButton_click() {
 function moveQueryNode(step) {
     const node = selectedNode();
     if (node) {
-        const position = siblingsOf(node).indexOf(node) + step;
-        if (position >= 0 && position < siblingsOf(node).length) {
+        const siblings = siblingsOf(node);
+        const position = siblings.indexOf(node) + step;
+        if (position >= 0 && position < siblings.length) {
             queryTreeAction('ChangeNodePosition', { nodeId: node.id, position: position });
         }
     }
