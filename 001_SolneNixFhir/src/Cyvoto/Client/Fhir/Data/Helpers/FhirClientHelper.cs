@@ -45,7 +45,7 @@ public static class FhirClientHelper
         fhirObjectType = FhirObjectType.Unknown;
         try
         {
-            string resourceTypeName = new Uri(fullUrl).Segments.LastOrDefault(segment => !Guid.TryParse(segment, out Guid _) && !int.TryParse(segment, out int _));
+            string resourceTypeName = new Uri(fullUrl).Segments.LastOrDefault(segment => !Guid.TryParse(segment, out Guid _) && !int.TryParse(segment.TrimEnd('/'), out int _) && Enum.TryParse(typeof (FhirObjectType), segment.TrimEnd('/'), out object _));
             if (resourceTypeName != null)
             {
                 // Uri segments keep their trailing slash, which must be removed before parsing the
