@@ -80,7 +80,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
                     Location = prov.Location.ReferenceDtoFromObject(),
                     Target = prov.Target.ReferencesDtoFromObjectList(),
                     Entities = prov.Entity?
-                        .SelectMany(a => a.Agent.Select(b => b.Who)).ToList().ReferencesDtoFromObjectList(),
+                        .Select(a => a.What).ToList().ReferencesDtoFromObjectList(),
                     Agents = prov.Agent?
                         .Select(a => a.Who).ToList().ReferencesDtoFromObjectList(),
                 };
