@@ -80,8 +80,8 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 					Code = ToStringHelper.DataTypeObjectToString(resource.Code),
 					BusinessStatus = ToStringHelper.DataTypeObjectToString(resource.BusinessStatus),
 					Description = resource.Description,
-					Input = resource.Input?.Count > 1 ? resource.Input?.Count.ToString(): String.Empty,
-					Output = resource.Output?.Count > 1 ? resource.Output?.Count.ToString() : String.Empty,
+					Input = resource.Input?.Count > 0 ? resource.Input?.Count.ToString(): String.Empty,
+					Output = resource.Output?.Count > 0 ? resource.Output?.Count.ToString() : String.Empty,
 					Encounter = FhirResourceHelper.ReferenceDtoFromObject(resource.Encounter),
 					Owner = FhirResourceHelper.ReferenceDtoFromObject(resource.Owner),
 					Requester = FhirResourceHelper.ReferenceDtoFromObject(resource.Requester)
