@@ -44,7 +44,7 @@ namespace SolneNix.Fhir.Dto
         /// </summary>
         public ReferenceDetailsDto Manufacturer { set; get; }
 
-        [Display(Name = "Performer")]
+        [Display(Name = "Manufacturer")]
         public string ManufacturerStr => ToStringHelper.ResourceToCellString(Manufacturer);
         /// <summary>
         /// Performers and Reactions are lists shown as one cell each. Neither is initialized in
