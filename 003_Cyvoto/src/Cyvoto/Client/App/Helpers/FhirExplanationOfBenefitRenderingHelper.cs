@@ -295,15 +295,15 @@ namespace Cyvoto.Client.App.Helpers
                     {
                         if (item.Sequence is not null)
                         {
-                            sb.Append($"<span class='label'>Allowed:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Sequence)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Sequence:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Sequence)}").Append("<br/>");
                         }
                         if (item.Type is not null)
                         {
-                            sb.Append($"<span class='label'>Allowed:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Type)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Type:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Type)}").Append("<br/>");
                         }
                         if (item.Date is not null)
                         {
-                            sb.Append($"<span class='label'>Allowed:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Date)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Date:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Date)}").Append("<br/>");
                         }
                         if(item.Procedure is not null)
                         {
