@@ -94,6 +94,10 @@ namespace Cyvoto.Client.App.Helpers
             {
                 sb.Append($"<span class='label'>Low:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Low)}").Append("<br/>");
             }
+            if (item.High != null)
+            {
+                sb.Append($"<span class='label'>High:</span> {FhirRenderingHelper.DataTypeObjectToString(item.High)}").Append("<br/>");
+            }
             if (item.Type != null)
             {
                 sb.Append($"<span class='label'>Type:</span> {FhirRenderingHelper.DataTypeObjectToString(item.Type)}").Append("<br/>");
