@@ -939,12 +939,12 @@ namespace Cyvoto.Client.App.Helpers
                 if (hospitalization.PreAdmissionIdentifier != null)
                 {
                     // The "PreAdmission" prefix is added to the identifier's own labels.
-                    stringBuilder.Append(string.Format("<span class='label'>Discharge Disposition:</span> {0}", IdentifierAsString(hospitalization.PreAdmissionIdentifier, "PreAdmission"))).Append(LineBreak);
+                    stringBuilder.Append(string.Format("<span class='label'>Pre-Admission Identifier:</span> {0}", IdentifierAsString(hospitalization.PreAdmissionIdentifier, "PreAdmission"))).Append(LineBreak);
                 }
                 stringBuilder.Append(AddAnyExtensions(hospitalization.Extension));
             }
             if (stringBuilder.Length > 0)
-                stringBuilder.Insert(0, "<h3>Diagnosis</h3>").Append(LineBreak);
+                stringBuilder.Insert(0, "<h3>Hospitalization</h3>").Append(LineBreak);
             TidyUpNewLines(stringBuilder);
             return new HtmlString(stringBuilder.ToString());
         }
