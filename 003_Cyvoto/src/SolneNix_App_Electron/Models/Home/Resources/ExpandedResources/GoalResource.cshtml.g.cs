@@ -76,7 +76,7 @@ Write(FhirRenderingHelper.ObjectParameter(Model.FhirGoal.StatusReason, "Status R
 #nullable disable
 #nullable restore
 #line 11 "/Users/devuser/Documents/_Work/solnenix/Cyvoto.Client.App/Views/Home/Resources/ExpandedResources/GoalResource.cshtml"
- if (Model.FhirGoal.Start is Hl7.Fhir.Model.FhirDateTime)
+ if (Model.FhirGoal.Start is Hl7.Fhir.Model.Date || Model.FhirGoal.Start is Hl7.Fhir.Model.FhirDateTime)
 {
 
 #line default
