@@ -197,14 +197,6 @@ Write(FhirRenderingHelper.CodeableConceptList(Model.FhirProcedure.BodySite, "Bod
 #nullable disable
 
 #nullable restore
-#line 20 "SolneNixMiddleware\Views\Home\Resources\ExpandedResources\ProcedureResource.cshtml"
-Write(FhirRenderingHelper.CodeableConceptList(Model.FhirProcedure.Complication, "Complication"));
-
-#line default
-#line hidden
-#nullable disable
-
-#nullable restore
 #line 21 "SolneNixMiddleware\Views\Home\Resources\ExpandedResources\ProcedureResource.cshtml"
 Write(FhirRenderingHelper.CodeableConceptList(Model.FhirProcedure.FollowUp, "Follow Up"));
 
