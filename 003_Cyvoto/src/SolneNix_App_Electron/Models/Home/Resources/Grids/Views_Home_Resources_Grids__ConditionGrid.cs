@@ -23,7 +23,7 @@ namespace SolneNix_App_Electron.Models.Home.Resources.Grids
                     columns.AddFor(m => m.LastUpdatedStr).Width(150);
                 });
 
-            return ApplyGridOptions(grid, Model.SelectedResource?.ID ?? "");
+            return ApplyGridOptions(grid, Model.SelectedResource?.Key ?? "");
         }
     }
 }
