@@ -32,7 +32,7 @@ namespace Cyvoto.Client.App.Helpers
                         {
                             // The identifier is a plain string, so it is HTML-encoded here; typed
                             // values go through DataTypeObjectToString instead.
-                            sb.Append($"<span class='label'>Allowed:</span> {WebUtility.HtmlEncode(item.DeviceIdentifier)}").Append("<br/>");
+                            sb.Append($"<span class='label'>Device Identifier:</span> {WebUtility.HtmlEncode(item.DeviceIdentifier)}").Append("<br/>");
                         }
 
                         if (item.Issuer != null)
