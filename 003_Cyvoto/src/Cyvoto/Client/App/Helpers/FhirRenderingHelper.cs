@@ -894,8 +894,6 @@ namespace Cyvoto.Client.App.Helpers
                     stringBuilder.Append(string.Format("<span class='label'>ReAdmission:</span> {0}", DataTypeObjectToString(hospitalization.ReAdmission))).Append(LineBreak);
                 if (hospitalization.AdmitSource != null)
                     stringBuilder.Append(string.Format("<span class='label'>Admit Source:</span> {0}", DataTypeObjectToString(hospitalization.AdmitSource))).Append(LineBreak);
-                if (hospitalization.DischargeDisposition != null)
-                    stringBuilder.Append(string.Format("<span class='label'>Discharge Disposition:</span> {0}", DataTypeObjectToString(hospitalization.DischargeDisposition))).Append(LineBreak);
 
                 if (hospitalization.SpecialArrangement != null)
                 {
