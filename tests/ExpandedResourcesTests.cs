@@ -14,6 +14,9 @@ public class DetailsFhirServer : FhirServerFixture
     {
         Put("Encounter", "enc-1", "{\"resourceType\":\"Encounter\",\"id\":\"enc-1\",\"status\":\"finished\",\"class\":{\"code\":\"AMB\",\"display\":\"ambulatory\"},\"serviceType\":{\"text\":\"Cardiology\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"}}");
         Put("Condition", "cond-1", "{\"resourceType\":\"Condition\",\"id\":\"cond-1\",\"code\":{\"text\":\"Seasonal asthma\"},\"subject\":{\"reference\":\"Patient/p-1\",\"display\":\"Ada Lovelace\"},\"note\":[{\"text\":\"Worse in spring\"}]}");
+        Put("Observation", "obs-1", "{\"resourceType\":\"Observation\",\"id\":\"obs-1\",\"status\":\"final\",\"code\":{\"text\":\"Glucose\"},\"referenceRange\":[{\"low\":{\"value\":3.9,\"unit\":\"mmol/L\"},\"high\":{\"value\":7.8,\"unit\":\"mmol/L\"}}]}");
+        Put("Goal", "goal-1", "{\"resourceType\":\"Goal\",\"id\":\"goal-1\",\"lifecycleStatus\":\"active\",\"description\":{\"text\":\"Walk daily\"},\"subject\":{\"reference\":\"Patient/p-1\"},\"startDate\":\"2024-03-01\"}");
+        Put("Procedure", "proc-1", "{\"resourceType\":\"Procedure\",\"id\":\"proc-1\",\"status\":\"completed\",\"subject\":{\"reference\":\"Patient/p-1\"},\"complication\":[{\"text\":\"Bleeding\"}]}");
         Put("VerificationResult", "vr-1", "{\"resourceType\":\"VerificationResult\",\"id\":\"vr-1\",\"status\":\"attested\",\"primarySource\":[{\"type\":[{\"text\":\"Board\"}],\"communicationMethod\":[{\"text\":\"Mail\"}]}]}");
         foreach (var type in ExpandedResourcesTests.Part1.Concat(ExpandedResourcesTests.Part2).Concat(ExpandedResourcesTests.Part3))
         {
@@ -68,6 +71,20 @@ public class ExpandedResourcesTests : IClassFixture<DetailsFhirServer>, IDisposa
         Assert.Contains("Board", details);
         Assert.Contains("Mail", details);
         Assert.DoesNotContain("System.Collections.Generic.List", details);
+    }
+
+    [Fact]
+    public void DetailsShowEachPartOfTheirValuesOnce()
+    {
+        var (_, observation) = Details("Observation", "obs-1");
+        Assert.Contains("3.9 mmol/L", observation);
+        Assert.Contains("7.8 mmol/L", observation);
+
+        var (_, goal) = Details("Goal", "goal-1");
+        Assert.Contains("2024-03-01", goal);
+
+        var (_, procedure) = Details("Procedure", "proc-1");
+        Assert.Single(Regex.Matches(procedure, "Bleeding"));
     }
 
     private void AllDetailsOpen(IEnumerable<string> types)
