@@ -30,7 +30,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (item.ContributedToDeath != null)
                         {
-                            builder.Append(string.Format("<span class='label'>Contributed To Death:</span> {0}", ((object)item.ContributedToDeath).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>Contributed To Death:</span> {0}", item.ContributedToDeath.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         if (item.Onset != null)

@@ -30,7 +30,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (item.Min != null)
                         {
-                            builder.Append(string.Format("<span class='label'>Min:</span> {0}", ((object)item.Min).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>Min:</span> {0}", item.Min.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         if (item.Max != null)
@@ -51,7 +51,7 @@ namespace Cyvoto.Client.App.Helpers
 
                                 if (target.Type != null)
                                 {
-                                    builder.Append(string.Format("<span class='label'>Type:</span> {0}", ((object)target.Type).DataTypeObjectToString())).Append("<br/>");
+                                    builder.Append(string.Format("<span class='label'>Type:</span> {0}", target.Type.DataTypeObjectToString())).Append("<br/>");
                                 }
 
                                 if (target.Params != null)
@@ -70,17 +70,17 @@ namespace Cyvoto.Client.App.Helpers
                                     {
                                         if (compartment.Use != null)
                                         {
-                                            builder.Append(string.Format("<span class='label'>Compartment Use:</span> {0}", ((object)compartment.Use).DataTypeObjectToString())).Append("<br/>");
+                                            builder.Append(string.Format("<span class='label'>Compartment Use:</span> {0}", compartment.Use.DataTypeObjectToString())).Append("<br/>");
                                         }
 
                                         if (compartment.Code != null)
                                         {
-                                            builder.Append(string.Format("<span class='label'>Compartment Code:</span> {0}", ((object)compartment.Code).DataTypeObjectToString())).Append("<br/>");
+                                            builder.Append(string.Format("<span class='label'>Compartment Code:</span> {0}", compartment.Code.DataTypeObjectToString())).Append("<br/>");
                                         }
 
                                         if (compartment.Rule != null)
                                         {
-                                            builder.Append(string.Format("<span class='label'>Compartment Rule:</span> {0}", ((object)compartment.Rule).DataTypeObjectToString())).Append("<br/>");
+                                            builder.Append(string.Format("<span class='label'>Compartment Rule:</span> {0}", compartment.Rule.DataTypeObjectToString())).Append("<br/>");
                                         }
 
                                         if (compartment.Expression != null)

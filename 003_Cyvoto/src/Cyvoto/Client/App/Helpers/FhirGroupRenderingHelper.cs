@@ -30,7 +30,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (charactertic.Exclude != null)
                         {
-                            builder.Append(string.Format("<span class='label'>Exclude:</span> {0}", ((object)charactertic.Exclude).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>Exclude:</span> {0}", charactertic.Exclude.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         if (charactertic.Period != null)
@@ -75,7 +75,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (member.Inactive != null)
                         {
-                            builder.Append(string.Format("<span class='label'>Inactive:</span> {0}", ((object)member.Inactive).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>Inactive:</span> {0}", member.Inactive.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         builder.Append(FhirRenderingHelper.AddAnyExtensions(member.Extension)).Append("<br/>");

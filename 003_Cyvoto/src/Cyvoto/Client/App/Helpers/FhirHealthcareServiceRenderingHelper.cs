@@ -61,7 +61,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (item.AllDay != null)
                         {
-                            builder.Append(string.Format("<span class='label'>All Day:</span> {0}", ((object)item.AllDay).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>All Day:</span> {0}", item.AllDay.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         if (item.AvailableStartTime != null)

@@ -21,7 +21,7 @@ namespace Cyvoto.Client.App.Helpers
 
                 if (series.Number != null)
                 {
-                    builder.Append(string.Format("<span class='label'>Number:</span> {0}", ((object)series.Number).DataTypeObjectToString())).Append("<br/>");
+                    builder.Append(string.Format("<span class='label'>Number:</span> {0}", series.Number.DataTypeObjectToString())).Append("<br/>");
                 }
 
                 if (series.Description != null)
@@ -31,7 +31,7 @@ namespace Cyvoto.Client.App.Helpers
 
                 if (series.NumberOfInstances != null)
                 {
-                    builder.Append(string.Format("<span class='label'>Number of Instances:</span> {0}", ((object)series.NumberOfInstances).DataTypeObjectToString())).Append("<br/>");
+                    builder.Append(string.Format("<span class='label'>Number of Instances:</span> {0}", series.NumberOfInstances.DataTypeObjectToString())).Append("<br/>");
                 }
 
                 if (series.Started != null)
@@ -88,7 +88,7 @@ namespace Cyvoto.Client.App.Helpers
 
                         if (instance.Number != null)
                         {
-                            builder.Append(string.Format("<span class='label'>Number:</span> {0}", ((object)instance.Number).DataTypeObjectToString())).Append("<br/>");
+                            builder.Append(string.Format("<span class='label'>Number:</span> {0}", instance.Number.DataTypeObjectToString())).Append("<br/>");
                         }
 
                         if (instance.Uid != null)

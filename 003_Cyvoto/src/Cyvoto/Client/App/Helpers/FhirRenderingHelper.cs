@@ -2181,7 +2181,7 @@ namespace Cyvoto.Client.App.Helpers
             {
                 // The index is passed only when the list has more than one contact, so that a lone
                 // contact has no number.
-                stringBuilder.Append(Contact(contacts[i], contacts.Count > 1 ? i + 1 : (int?)null));
+                stringBuilder.Append(Contact(contacts[i], contacts.Count > 1 ? i + 1 : null));
             }
             TidyUpNewLines(stringBuilder);
             return new HtmlString(stringBuilder.ToString());
@@ -2222,7 +2222,7 @@ namespace Cyvoto.Client.App.Helpers
                 }
                 stringBuilder.Append(AddAnyExtensions(contact.Extension));
                 if (stringBuilder.Length > 0)
-                    stringBuilder.Insert(0, string.Format("<h3>Contact {0}</h3>", index.HasValue ? (object)index.Value : string.Empty)).Append(LineBreak);
+                    stringBuilder.Insert(0, string.Format("<h3>Contact {0}</h3>", index.HasValue ? index.Value : string.Empty)).Append(LineBreak);
 
             }
             TidyUpNewLines(stringBuilder);

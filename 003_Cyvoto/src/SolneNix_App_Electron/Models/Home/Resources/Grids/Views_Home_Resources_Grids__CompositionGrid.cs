@@ -1,4 +1,3 @@
-using System.Collections;
 using DevExtreme.AspNet.Mvc;
 using SolneNix.Fhir.Dto;
 using Cyvoto.Client.App.Helpers.DataGrid;
@@ -10,7 +9,7 @@ namespace SolneNix_App_Electron.Models.Home.Resources.Grids
         protected override object BuildGrid()
         {
             var grid = DataGridColumnHelper.IDUsingResourceViewModel<CompositionDto>(Html.DevExtreme().DataGrid<CompositionDto>(), Model)
-                .DataSource((IEnumerable)Model.Resources, new[] { "Key" })
+                .DataSource(Model.Resources, new[] { "Key" })
                 .Columns(columns =>
                 {
                     columns.AddFor(m => m.Icon).Width(40).Caption("").AllowFiltering(false).AllowSorting(false).CellTemplate(IconCellTemplate());
