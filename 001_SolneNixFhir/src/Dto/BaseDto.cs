@@ -24,8 +24,7 @@ public class BaseDto
             try
             {
                 var serializeOptions = new JsonSerializerOptions().ForFhir(Hl7.Fhir.Model.ModelInfo.ModelInspector);
-                var jsonResource = JsonSerializer.Serialize(BaseResource, serializeOptions);
-                return jsonResource;
+                return JsonSerializer.Serialize(BaseResource, serializeOptions);
             }
             catch (Exception e)
             {

@@ -39,7 +39,7 @@ public class FhirDataComposition : IFhirDataObj
     public List<BaseDto> MapToDto()
     {
         // One DTO per stored composition in insertion order; an empty holder yields an empty list.
-        List<BaseDto> result = Compositions.Select(composition => new CompositionDto
+        return Compositions.Select(composition => new CompositionDto
         {
             ID = composition.Id,
             FhirObjectType = FhirObjectType.Composition,
@@ -53,6 +53,5 @@ public class FhirDataComposition : IFhirDataObj
             Category = ToStringHelper.CodeableConceptsListToCellString(composition.Category),
             Subject = FhirResourceHelper.ReferenceDtoFromObject(composition.Subject)
         }).Cast<BaseDto>().ToList();
-        return result;
     }
 }

@@ -40,8 +40,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
         {
             // Serializes the whole list as one JSON array; with no resources added this is an
             // empty array, not null.
-            var test = JsonSerializer.Serialize(MedicationRequests, typeof(List<MedicationRequest>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicationRequests, typeof(List<MedicationRequest>), opts);
         }
 
         public List<BaseDto> MapToDto()

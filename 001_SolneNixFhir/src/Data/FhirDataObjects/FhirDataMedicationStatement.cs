@@ -37,8 +37,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 
         public string SerializeData(JsonSerializerOptions opts)
         {
-            var test = JsonSerializer.Serialize(MedicationStatements, typeof(List<MedicationStatement>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicationStatements, typeof(List<MedicationStatement>), opts);
         }
 
         public List<BaseDto> MapToDto()

@@ -37,8 +37,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 
         public string SerializeData(JsonSerializerOptions opts)
         {
-            var test = JsonSerializer.Serialize(MedicinalProducts, typeof(List<MedicinalProduct>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicinalProducts, typeof(List<MedicinalProduct>), opts);
         }
 
         public List<BaseDto> MapToDto()

@@ -36,8 +36,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 
         public string SerializeData(JsonSerializerOptions opts)
         {
-            var test = JsonSerializer.Serialize(MedicinalProductAuthorizations, typeof(List<MedicinalProductAuthorization>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicinalProductAuthorizations, typeof(List<MedicinalProductAuthorization>), opts);
         }
 
         public List<BaseDto> MapToDto()

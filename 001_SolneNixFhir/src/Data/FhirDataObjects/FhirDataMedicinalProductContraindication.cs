@@ -36,8 +36,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 
         public string SerializeData(JsonSerializerOptions opts)
         {
-            var test = JsonSerializer.Serialize(MedicinalProductContraindications, typeof(List<MedicinalProductContraindication>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicinalProductContraindications, typeof(List<MedicinalProductContraindication>), opts);
         }
 
         public List<BaseDto> MapToDto()

@@ -36,8 +36,7 @@ namespace SolneNix.Fhir.Data.FhirDataObjects
 
         public string SerializeData(JsonSerializerOptions opts)
         {
-            var test = JsonSerializer.Serialize(MedicinalProductIndications, typeof(List<MedicinalProductIndication>), opts);
-            return test;
+            return JsonSerializer.Serialize(MedicinalProductIndications, typeof(List<MedicinalProductIndication>), opts);
         }
 
         public List<BaseDto> MapToDto()

@@ -829,8 +829,7 @@ public class HomeController : Controller
         {
             // Casting an int to an enum never throws. An undefined value yields its digits as
             // text, for example 999 gives "999".
-            var resourceTypeString = ((FhirObjectType) fhirObjectType).ToString();
-            return resourceTypeString;
+            return ((FhirObjectType) fhirObjectType).ToString();
         }
         catch
         {

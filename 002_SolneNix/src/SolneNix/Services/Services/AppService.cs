@@ -182,14 +182,12 @@ namespace SolneNix.Services.Services
 
         public List<FhirServer> GetServerListFromFile()
         {
-            var response = _serverManager.GetServers();
-            return response;
+            return _serverManager.GetServers();
         }
 
         public List<FhirServerCategory> GetServerCategoryListFromFile()
         {
-            var response = _serverManager.GetServerCategories();
-            return response;
+            return _serverManager.GetServerCategories();
         }
 
         public void AddNewServer(string server)
@@ -230,8 +228,7 @@ namespace SolneNix.Services.Services
 
         public Guid GetActiveTab()
         {
-            var serverTab = SettingsHelper.GetSettings().ActiveTab;
-            return serverTab;
+            return SettingsHelper.GetSettings().ActiveTab;
         }
 
         public void SetActiveTab(Guid activeTabId)
