@@ -136,4 +136,16 @@ public class DataServiceTests : IClassFixture<SeededFhirServer>
         _service.DiscardFhirClient();
         Assert.NotEmpty(_service.QueryResource(FhirObjectType.Patient, null).Entries);
     }
+
+    [Fact]
+    public void ClientIsKeptForItsServerAndDisposedWhenReplaced()
+    {
+        var provider = new FhirClientProvider();
+        var first = provider.GetFhirClient();
+        Assert.Same(first, provider.GetFhirClient());
+
+        ServerProvider.ActiveServer = new FhirServer { ID = "s", Url = _server.Url.Replace("127.0.0.1", "localhost") };
+        Assert.NotSame(first, provider.GetFhirClient());
+        Assert.ThrowsAny<ObjectDisposedException>(() => first.ReadAsync<Hl7.Fhir.Model.Patient>("Patient/pat-01").GetAwaiter().GetResult());
+    }
 }

@@ -66,10 +66,10 @@ public class FhirClientProvider : IFhirClientProvider
             // forces a rebuild so the new bearer header is used.
             TryGetHandler(ServerProvider.ActiveServer, out var handler, out var tokenIsNew);
 
-            // The comparison is against AbsoluteUri, so a configured URL that differs only in
-            // normalization, such as a missing trailing slash, causes a rebuild each call.
-            if (_fhirClient == null || _fhirClient.Endpoint.AbsoluteUri != ServerProvider.ActiveServer.Url || tokenIsNew)
+            // The client's endpoint always ends with a slash, so a configured URL is compared without it.
+            if (_fhirClient == null || _fhirClient.Endpoint.AbsoluteUri.TrimEnd('/') != ServerProvider.ActiveServer.Url.TrimEnd('/') || tokenIsNew)
             {
+                _fhirClient?.Dispose();
                 // The settings object is shared, so every client built here uses the same
                 // serializer instance and its error list.
                 _defaultClientSettings.SerializationEngine = _serializationEngine;
