@@ -17,6 +17,7 @@ public class DetailsFhirServer : FhirServerFixture
         Put("Observation", "obs-1", "{\"resourceType\":\"Observation\",\"id\":\"obs-1\",\"status\":\"final\",\"code\":{\"text\":\"Glucose\"},\"referenceRange\":[{\"low\":{\"value\":3.9,\"unit\":\"mmol/L\"},\"high\":{\"value\":7.8,\"unit\":\"mmol/L\"}}]}");
         Put("Goal", "goal-1", "{\"resourceType\":\"Goal\",\"id\":\"goal-1\",\"lifecycleStatus\":\"active\",\"description\":{\"text\":\"Walk daily\"},\"subject\":{\"reference\":\"Patient/p-1\"},\"startDate\":\"2024-03-01\"}");
         Put("Procedure", "proc-1", "{\"resourceType\":\"Procedure\",\"id\":\"proc-1\",\"status\":\"completed\",\"subject\":{\"reference\":\"Patient/p-1\"},\"complication\":[{\"text\":\"Bleeding\"}]}");
+        Put("CapabilityStatement", "cs-1", "{\"resourceType\":\"CapabilityStatement\",\"id\":\"cs-1\",\"status\":\"active\",\"date\":\"2024-01-01\",\"kind\":\"instance\",\"fhirVersion\":\"4.0.1\",\"format\":[\"json\"],\"rest\":[{\"mode\":\"server\",\"operation\":[{\"name\":\"everything\",\"definition\":\"http://127.0.0.1/OperationDefinition/everything\"}]}]}");
         Put("VerificationResult", "vr-1", "{\"resourceType\":\"VerificationResult\",\"id\":\"vr-1\",\"status\":\"attested\",\"primarySource\":[{\"type\":[{\"text\":\"Board\"}],\"communicationMethod\":[{\"text\":\"Mail\"}]}]}");
         foreach (var type in ExpandedResourcesTests.Part1.Concat(ExpandedResourcesTests.Part2).Concat(ExpandedResourcesTests.Part3))
         {
@@ -85,6 +86,9 @@ public class ExpandedResourcesTests : IClassFixture<DetailsFhirServer>, IDisposa
 
         var (_, procedure) = Details("Procedure", "proc-1");
         Assert.Single(Regex.Matches(procedure, "Bleeding"));
+
+        var (_, capabilities) = Details("CapabilityStatement", "cs-1");
+        Assert.Single(Regex.Matches(capabilities, "Operation Name:</span> everything"));
     }
 
     private void AllDetailsOpen(IEnumerable<string> types)

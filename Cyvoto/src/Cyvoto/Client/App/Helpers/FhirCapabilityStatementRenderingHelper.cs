@@ -499,75 +499,75 @@ public static class FhirCapabilityStatementRenderingHelper
 
                     renderer.Append("<br/>");
                 }
+            }
 
-                if (rest.SearchParam != null && rest.SearchParam.Any())
+            if (rest.SearchParam != null && rest.SearchParam.Any())
+            {
+                foreach (var searchParam in rest.SearchParam)
                 {
-                    foreach (var searchParam in rest.SearchParam)
+                    if (searchParam == null)
                     {
-                        if (searchParam == null)
-                        {
-                            continue;
-                        }
+                        continue;
+                    }
 
-                        if (!string.IsNullOrEmpty(searchParam.Name))
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Search Param Name:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Name)}")
-                                .Append("<br/>");
-                        }
+                    if (!string.IsNullOrEmpty(searchParam.Name))
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Search Param Name:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Name)}")
+                            .Append("<br/>");
+                    }
 
-                        if (!string.IsNullOrEmpty(searchParam.Definition))
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Search Param Definition:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Definition)}")
-                                .Append("<br/>");
-                        }
+                    if (!string.IsNullOrEmpty(searchParam.Definition))
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Search Param Definition:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Definition)}")
+                            .Append("<br/>");
+                    }
 
-                        if (searchParam.Documentation != null)
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Search Param Documentation:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Documentation)}")
-                                .Append("<br/>");
-                        }
+                    if (searchParam.Documentation != null)
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Search Param Documentation:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Documentation)}")
+                            .Append("<br/>");
+                    }
 
-                        if (searchParam.Type.HasValue)
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Search Param Type:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Type)}")
-                                .Append("<br/>");
-                        }
+                    if (searchParam.Type.HasValue)
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Search Param Type:</span> {FhirRenderingHelper.DataTypeObjectToString(searchParam.Type)}")
+                            .Append("<br/>");
                     }
                 }
+            }
 
-                if (rest.Operation != null && rest.Operation.Any())
+            if (rest.Operation != null && rest.Operation.Any())
+            {
+                foreach (var operation in rest.Operation)
                 {
-                    foreach (var operation in rest.Operation)
+                    if (operation == null)
                     {
-                        if (operation == null)
-                        {
-                            continue;
-                        }
+                        continue;
+                    }
 
-                        if (!string.IsNullOrEmpty(operation.Name))
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Operation Name:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Name)}")
-                                .Append("<br/>");
-                        }
+                    if (!string.IsNullOrEmpty(operation.Name))
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Operation Name:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Name)}")
+                            .Append("<br/>");
+                    }
 
-                        if (!string.IsNullOrEmpty(operation.Definition))
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Operation Definition:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Definition)}")
-                                .Append("<br/>");
-                        }
+                    if (!string.IsNullOrEmpty(operation.Definition))
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Operation Definition:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Definition)}")
+                            .Append("<br/>");
+                    }
 
-                        if (operation.Documentation != null)
-                        {
-                            renderer.Append(
-                                    $"<span class='label'>Operation Documentation:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Documentation)}")
-                                .Append("<br/>");
-                        }
+                    if (operation.Documentation != null)
+                    {
+                        renderer.Append(
+                                $"<span class='label'>Operation Documentation:</span> {FhirRenderingHelper.DataTypeObjectToString(operation.Documentation)}")
+                            .Append("<br/>");
                     }
                 }
             }
