@@ -115,6 +115,12 @@ public class DataLayerTests
     }
 
     [Fact]
+    public void ExtractSkipParameterReadsOnlyItsOwnValue()
+    {
+        Assert.Equal(40, ResourceHelper.ExtractSkipParameter(new Uri("http://127.0.0.1/fhir/Patient?_skip=40&_count=20")));
+    }
+
+    [Fact]
     public void OldServersFileIsMigratedToOauth2()
     {
         File.WriteAllText(TestAppData.PathOf(AppConstants.FhirServersOld),

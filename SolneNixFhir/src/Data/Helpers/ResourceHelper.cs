@@ -53,7 +53,7 @@ public static class ResourceHelper
             var skipIndex = url.Query.LastIndexOf(SkipParam);
             if (skipIndex != -1)
             {
-                resultNumber = Common.Helpers.String.ToIntDef(url.Query.Substring(skipIndex + SkipParam.Length + 1, url.Query.Length - (skipIndex + SkipParam.Length + 1)), -1);
+                resultNumber = Common.Helpers.String.ToIntDef(url.Query.Substring(skipIndex + SkipParam.Length + 1).Split('&')[0], -1);
             }
         }
         return resultNumber;
